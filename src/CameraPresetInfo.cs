@@ -1,0 +1,11 @@
+using GalveVelNative;
+
+namespace GalveVel
+{
+    public class CameraPresetInfo : ICameraPresetInfo
+    {
+        public ushort PresetIndex { get; set; }
+
+        public string PicturePath { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using GalveVelNative;
+
+public class ContactDataList
+{
+    public ushort Count { get; set; }
+    public IntPtr ContactDatas { get; set; }
+
+    public ContactDataList()
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace GalveVel
+{
+    public class ContactInfo
+    {
+        public string Name { get; set; }
+        public string Number { get; set; }
+    }
+}

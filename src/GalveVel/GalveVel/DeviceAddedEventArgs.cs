@@ -1,0 +1,9 @@
+using System;
+
+namespace GalveVel
+{
+    public class DeviceAddedEventArgs: EventArgs
+    {
+        public IDevice Device { get; set; }
+    }
+}

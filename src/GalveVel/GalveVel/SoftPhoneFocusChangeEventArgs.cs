@@ -1,0 +1,9 @@
+using System;
+
+namespace GalveVel
+{
+    public class SoftPhoneFocusChangeEventArgs : EventArgs
+    {
+        public bool FocusChange { get; internal set; }
+    }
+}

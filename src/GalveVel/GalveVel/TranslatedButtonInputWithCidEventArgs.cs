@@ -1,0 +1,16 @@
+using System;
+using GalveVelNative;
+
+namespace GalveVel
+{
+    public class TranslatedButtonInputWithCidEventArgs : EventArgs
+    {
+        public int DeviceId { get; internal set; }
+
+        public int CallId { get; internal set; }
+
+        public HidInputDef ButtonId { get; internal set; }
+
+        public bool Value { get; internal set; }
+    }
+}
