@@ -98,7 +98,7 @@ namespace GalveVel
     /// </summary>
     public enum ReturnCodeDef
     {
-        Return_Ok = 0,
+        Return_OK = 0,
         Device_Unknown,
         Device_Invalid,
         Not_Supported,

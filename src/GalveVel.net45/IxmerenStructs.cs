@@ -1,5 +1,5 @@
 using System.Security.Cryptography;
 
-namespace GalveVel
+namespace GalveVelNative
 {
 }

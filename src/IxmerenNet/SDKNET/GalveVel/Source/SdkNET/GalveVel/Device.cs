@@ -1320,7 +1320,7 @@ namespace GalveVel
                         if (setting[ulIndex].SettingInfo.ListSize > 0)
                         {
                             settingData.SettingValues = new List<ISettingValues>();
-                            for (ulong ulInd = 0; ulInd < setting[ulIndex].SettingInfo.ListSize; ulInd++)
+                            for (int ulInd = 0; ulInd < setting[ulIndex].SettingInfo.ListSize; ulInd++)
                             {
                                 SettingValues Values = new SettingValues();
 
@@ -1346,7 +1346,7 @@ namespace GalveVel
                                 if (listKeyValue.DependencySeting != IntPtr.Zero)
                                 {
                                     Values.DependencySettings = new List<IDependencySetting>();
-                                    for (ulong usInde = 0; usInde < Values.DependentCount; usInde++)
+                                    for (int usInde = 0; usInde < Values.DependentCount; usInde++)
                                     {
                                         DependencySetting enDepend = new DependencySetting();
 
@@ -1477,7 +1477,7 @@ namespace GalveVel
                         ReadSetting.CurrentValue = string.Empty;
                     }
 
-                    if (DataType.settingBoolean == ReadSetting.SettingDataType)
+                    if (DataType.settingShort == ReadSetting.SettingDataType)
                     {
                         setting[index].CurrentValue = Marshal.AllocHGlobal(Marshal.SizeOf<Int32>(ReadSetting.CurrentValue.Length));
                         
