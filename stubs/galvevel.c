@@ -11,6 +11,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 #include <unistd.h>
 
 #define VERSION "galvevel-stand-in 1.0.0"
@@ -21,6 +22,10 @@ enum { Return_OK, Device_Unknown, Not_Supported = 3, Return_ParameterFail, No_In
        NetworkRequest_Fail, No_FactorySupported = 10, FileWrite_Fail = 13, File_Not_Accessible = 15,
        Firmware_UpToDate, Firmware_Available, Return_Async, Device_NotConnected = 21,
        Preset_Count_Limit = 29, Preset_Not_Exist };
+enum { FeaFactoryReset = 1000, FeaReboot, FeaLogging, FeaSetDateTime, FeaBluetooth, FeaRemoteMMI,
+       FeaBattery, FeaContact, FeaUploadRingtone, FeaPlayRingtone, FeaBusyLight, FeaExportAudio,
+       FeaSettings, FeaCameraPTZ, FeaCameraPreset, FeaCameraFaceDetection, FeaCameraSmartTracking,
+       FeaSetCurrentContact, FeaCallExtend, FeaMultiCameraMng, FeaRccMultiCall };
 
 /* name -> text, the state of a device, a setting, a firmware or a Bluetooth device */
 struct table { int n; char **k, **v; };
@@ -203,6 +208,23 @@ static bool feature(struct device *d, int fea)
     return false;
 }
 
+/* locks and finds the device; NULL, unlocked, with *r set, when it is unknown or lacks fea */
+static struct device *dev(unsigned short id, int fea, int *r)
+{
+    LOCK;
+    struct device *d = find(id);
+    *r = d ? Return_OK : Device_Unknown;
+    if (d && fea && !feature(d, fea)) {
+        *r = Not_Supported;
+        d = NULL;
+    }
+    if (!d)
+        UNLOCK;
+    return d;
+}
+
+static bool blocked(void) { return geti(&lib.state, "blocknetwork", 0) == 1; }
+
 static void info(struct device *d, Ixmeren_DeviceInfo *i)
 {
     struct table *t = &d->state;
@@ -255,7 +277,8 @@ static int split(char *s, char **argv, int max)
 static int run(char *line)
 {
     char *argv[MAXARG];
-    int argc = split(line, argv, MAXARG);
+    line[strcspn(line, "\r\n")] = 0;
+    int argc = split(line, argv, strncmp(line + strspn(line, " \t"), "firmware", 8) ? MAXARG : 7);
     if (argc == 0 || argv[0][0] == '#')
         return 0;
     const char *cmd = argv[0];
@@ -292,6 +315,25 @@ static int run(char *line)
         if (scanned && cb.removed)
             cb.removed(d->id);
         free(d);
+        return 0;
+    }
+    if (!strcmp(cmd, "setting") && argc >= 6) {
+        struct table *t = add(&d->settings);
+        put(t, "guid", argv[2]);
+        put(t, "type", argv[3]);
+        put(t, "value", argv[4]);
+        put(t, "initial", argv[4]);
+        put(t, "name", argv[5]);
+        keys(t, argc - 6, argv + 6);
+        return 0;
+    }
+    if (!strcmp(cmd, "firmware") && argc >= 6) {
+        struct table *t = add(&d->firmware);
+        put(t, "version", argv[2]);
+        put(t, "size", argv[3]);
+        put(t, "date", argv[4]);
+        put(t, "stage", argv[5]);
+        put(t, "notes", argc > 6 ? argv[6] : "");
         return 0;
     }
     if (!strcmp(cmd, "button") && argc >= 6) {
@@ -530,6 +572,492 @@ bool Ixmeren_IsStdHidEventsFromIxmerenDevicesEnabled(void)
 {
     LOCK;
     bool r = geti(&lib.state, "stdhid", 0) == 1;
+    UNLOCK;
+    return r;
+}
+
+/* ---- settings ---- */
+
+typedef struct { unsigned short Key; char *Value; int DependentCount; void *DependencySeting; } ListKeyValue;
+typedef struct { int MinLength, MaxLength; char *RegexExp; } ValidationRule;
+typedef struct {
+    char *Guid, *SettingName, *HelpText;
+    void *CurrentValue;
+    int ListSize;
+    ListKeyValue *ListKeyValues;
+    bool IsValidationSupport;
+    ValidationRule *ValidationRules;
+    bool IsDeviceRestart, IsSettingProtected, IsSettingProtectionEnabled;
+    int CntrlType, SettingDataType;
+    char *GroupName, *GroupHelpText;
+    bool IsDepedentsetting;
+    void *DependentDefaultValue;
+} SettingInfo;
+typedef struct { unsigned int SettingCount; SettingInfo *SettingInfos; } DeviceSettingss;
+
+static bool isshort(struct table *t) { return !strcmp(get(t, "type"), "short"); }
+
+static void fill(SettingInfo *s, struct table *t)
+{
+    char buf[1024];
+    const char *choices = get(t, "choices");
+    s->Guid = copy(get(t, "guid"));
+    s->SettingName = copy(get(t, "name"));
+    s->HelpText = copy(get(t, "help"));
+    s->GroupName = copy(get(t, "group"));
+    s->CntrlType = geti(t, "control", 7);
+    s->SettingDataType = !isshort(t);
+    s->IsDeviceRestart = geti(t, "restart", 0) == 1;
+    if (isshort(t)) {
+        s->CurrentValue = malloc(sizeof(int));
+        *(int *)s->CurrentValue = geti(t, "value", 0);
+    } else
+        s->CurrentValue = copy(get(t, "value"));
+    if (choices) {
+        snprintf(buf, sizeof buf, "%s", choices);
+        s->ListKeyValues = calloc(strlen(buf) / 2 + 1, sizeof(ListKeyValue));
+        for (char *c = strtok(buf, ","); c; c = strtok(NULL, ",")) {
+            ListKeyValue *l = &s->ListKeyValues[s->ListSize++];
+            l->Key = atoi(c);
+            l->Value = copy(strchr(c, ':') ? strchr(c, ':') + 1 : "");
+        }
+    }
+    if (get(t, "min") || get(t, "max") || get(t, "regex")) {
+        s->IsValidationSupport = true;
+        s->ValidationRules = malloc(sizeof(ValidationRule));
+        s->ValidationRules->MinLength = geti(t, "min", 0);
+        s->ValidationRules->MaxLength = geti(t, "max", 0);
+        s->ValidationRules->RegexExp = copy(get(t, "regex"));
+    }
+}
+
+static DeviceSettingss *settings(unsigned short id, const char *guid)
+{
+    int r;
+    DeviceSettingss *list = NULL;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return NULL;
+    for (int i = 0; i < d->settings.n; i++) {
+        struct table *t = &d->settings.t[i];
+        if (guid && strcmp(guid, get(t, "guid")))
+            continue;
+        if (!list) {
+            list = calloc(1, sizeof *list);
+            list->SettingInfos = calloc(d->settings.n, sizeof(SettingInfo));
+        }
+        fill(&list->SettingInfos[list->SettingCount++], t);
+    }
+    UNLOCK;
+    return list;
+}
+
+DeviceSettingss *Ixmeren_GetSettings(unsigned short id) { return settings(id, NULL); }
+DeviceSettingss *Ixmeren_GetSetting(unsigned short id, const char *guid) { return settings(id, guid); }
+
+void Ixmeren_FreeDeviceSettings(DeviceSettingss *list)
+{
+    if (!list)
+        return;
+    for (unsigned int i = 0; i < list->SettingCount; i++) {
+        SettingInfo *s = &list->SettingInfos[i];
+        free(s->Guid);
+        free(s->SettingName);
+        free(s->HelpText);
+        free(s->GroupName);
+        free(s->CurrentValue);
+        for (int j = 0; j < s->ListSize; j++)
+            free(s->ListKeyValues[j].Value);
+        free(s->ListKeyValues);
+        if (s->ValidationRules)
+            free(s->ValidationRules->RegexExp);
+        free(s->ValidationRules);
+    }
+    free(list->SettingInfos);
+    free(list);
+}
+
+int Ixmeren_SetSettings(unsigned short id, DeviceSettingss *list)
+{
+    int r;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return r;
+    for (unsigned int i = 0; i < list->SettingCount && r == Return_OK; i++) {
+        SettingInfo *s = &list->SettingInfos[i];
+        struct table *t = NULL;
+        for (int j = 0; j < d->settings.n && !t; j++)
+            if (s->Guid && !strcmp(s->Guid, get(&d->settings.t[j], "guid")))
+                t = &d->settings.t[j];
+        if (!t)
+            r = Return_ParameterFail;
+        else if (isshort(t))
+            putf(t, "value", "%d", *(int *)s->CurrentValue);
+        else
+            put(t, "value", s->CurrentValue ? (char *)s->CurrentValue : "");
+    }
+    UNLOCK;
+    return r;
+}
+
+/* ---- firmware ---- */
+
+typedef struct { char *Version, *FileSize, *ReleaseDate, *Stage; unsigned short *ReleaseNotes; } FirmwareInformation;
+typedef struct { unsigned short Count; FirmwareInformation *FirmwareInfo; } FirmwareList;
+
+/* versions compared number by number */
+static int vercmp(const char *a, const char *b)
+{
+    char *ea, *eb;
+    while (*a || *b) {
+        long x = strtol(a, &ea, 10), y = strtol(b, &eb, 10);
+        if (x != y)
+            return x < y ? -1 : 1;
+        a = *ea ? ea + 1 : ea;
+        b = *eb ? eb + 1 : eb;
+    }
+    return 0;
+}
+
+/* the offered firmware of rank n, highest first; NULL past the end */
+static struct table *offered(struct device *d, int n)
+{
+    struct table *best = NULL;
+    for (int i = 0; i < d->firmware.n; i++) {
+        struct table *t = &d->firmware.t[i];
+        int above = 0;
+        for (int j = 0; j < d->firmware.n; j++)
+            above += vercmp(get(&d->firmware.t[j], "version"), get(t, "version")) > 0;
+        if (above == n)
+            best = t;
+    }
+    return best;
+}
+
+static unsigned short *utf16(const char *s)
+{
+    const unsigned char *p = (const unsigned char *)s;
+    unsigned short *w = malloc((strlen(s) + 1) * sizeof *w), *o = w;
+    while (*p) {
+        unsigned int c = *p++;
+        int more = c >= 0xf0 ? 3 : c >= 0xe0 ? 2 : c >= 0xc0 ? 1 : 0;
+        if (more)
+            c &= 0x3f >> more;
+        while (more-- && (*p & 0xc0) == 0x80)
+            c = c << 6 | (*p++ & 0x3f);
+        if (c >= 0x10000) {
+            c -= 0x10000;
+            *o++ = 0xd800 | c >> 10;
+            *o++ = 0xdc00 | (c & 0x3ff);
+        } else
+            *o++ = c;
+    }
+    *o = 0;
+    return w;
+}
+
+static void firmware(FirmwareInformation *f, struct table *t)
+{
+    f->Version = copy(get(t, "version"));
+    f->FileSize = copy(get(t, "size"));
+    f->ReleaseDate = copy(get(t, "date"));
+    f->Stage = copy(get(t, "stage"));
+    f->ReleaseNotes = utf16(get(t, "notes"));
+}
+
+int Ixmeren_CheckForFirmwareUpdate(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return r;
+    struct table *t = offered(d, 0);
+    const char *fw = get(&d->state, "fw");
+    r = blocked() ? NetworkRequest_Fail : !t ? No_Information
+        : vercmp(get(t, "version"), fw ? fw : "") > 0 ? Firmware_Available : Firmware_UpToDate;
+    UNLOCK;
+    return r;
+}
+
+FirmwareInformation *Ixmeren_GetLatestFirmwareInformation(unsigned short id)
+{
+    int r;
+    FirmwareInformation *f = NULL;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return NULL;
+    if (!blocked() && offered(d, 0)) {
+        f = calloc(1, sizeof *f);
+        firmware(f, offered(d, 0));
+    }
+    UNLOCK;
+    return f;
+}
+
+FirmwareList *Ixmeren_GetAllFirmwareInformation(unsigned short id)
+{
+    int r;
+    FirmwareList *l = NULL;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return NULL;
+    if (!blocked() && d->firmware.n) {
+        l = calloc(1, sizeof *l);
+        l->FirmwareInfo = calloc(d->firmware.n, sizeof(FirmwareInformation));
+        for (struct table *t; (t = offered(d, l->Count)); l->Count++)
+            firmware(&l->FirmwareInfo[l->Count], t);
+    }
+    UNLOCK;
+    return l;
+}
+
+static void freefirmware(FirmwareInformation *f)
+{
+    free(f->Version);
+    free(f->FileSize);
+    free(f->ReleaseDate);
+    free(f->Stage);
+    free(f->ReleaseNotes);
+}
+
+bool Ixmeren_FreeFirmwareInfo(FirmwareInformation *f)
+{
+    if (f)
+        freefirmware(f);
+    free(f);
+    return true;
+}
+
+bool Ixmeren_FreeFirmwareInfoList(FirmwareList *l)
+{
+    for (int i = 0; l && i < l->Count; i++)
+        freefirmware(&l->FirmwareInfo[i]);
+    if (l)
+        free(l->FirmwareInfo);
+    free(l);
+    return true;
+}
+
+enum { Firmware_Download, Firmware_Update };
+enum { InProgress = 1, Completed, Cancelled };
+
+struct job { unsigned short id; int type; char version[64], path[512]; };
+
+/* a download or an update, in a few steps with their progress */
+static void *work(void *arg)
+{
+    struct job *j = arg;
+    int status = Completed;
+    for (int step = 1; step <= 5; step++) {
+        usleep(50 * 1000);
+        LOCK;
+        struct device *d = find(j->id);
+        if (!d || get(&d->state, "cancel")) {
+            status = Cancelled;
+            UNLOCK;
+            break;
+        }
+        if (j->type == Firmware_Download) {
+            FILE *f = fopen(j->path, step == 1 ? "w" : "a");
+            if (f) {
+                fprintf(f, step == 1 ? "firmware %s\n" : "%s part %d\n", j->version, step);
+                fclose(f);
+            }
+        }
+        if (step < 5 && cb.firmware)
+            cb.firmware(j->id, j->type, InProgress, step * 20);
+        UNLOCK;
+    }
+    LOCK;
+    struct device *d = find(j->id);
+    if (d && j->type == Firmware_Download) {
+        put(&d->state, "download", NULL);
+        put(&d->state, "cancel", NULL);
+        if (status == Cancelled)
+            remove(j->path);
+        else {
+            char name[128];
+            snprintf(name, sizeof name, "file.%s", j->version);
+            put(&d->state, name, j->path);
+            put(&d->state, "downloaded", j->path);
+        }
+    } else if (d && status == Completed)
+        put(&d->state, "fw", j->version);
+    if (cb.firmware)
+        cb.firmware(j->id, j->type, status, status == Completed ? 100 : 0);
+    UNLOCK;
+    free(j);
+    return NULL;
+}
+
+static void start(struct job *j)
+{
+    pthread_t thread;
+    pthread_create(&thread, NULL, work, j);
+    pthread_detach(thread);
+}
+
+static int download(unsigned short id, const char *version)
+{
+    int r;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return r;
+    struct table *t = NULL;
+    for (int i = 0; i < d->firmware.n && version && !t; i++)
+        if (!strcmp(get(&d->firmware.t[i], "version"), version))
+            t = &d->firmware.t[i];
+    r = blocked() ? NetworkRequest_Fail : !t ? Return_ParameterFail : Return_Async;
+    if (r == Return_Async) {
+        struct job *j = calloc(1, sizeof *j);
+        const char *tmp = getenv("TMPDIR");
+        j->id = id;
+        j->type = Firmware_Download;
+        snprintf(j->version, sizeof j->version, "%s", version);
+        snprintf(j->path, sizeof j->path, "%s/galvevel-%u-%s.bin", tmp ? tmp : "/tmp", id, version);
+        put(&d->state, "download", version);
+        start(j);
+    }
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_DownloadFirmware(unsigned short id, const char *version) { return download(id, version); }
+
+int Ixmeren_DownloadLatestFirmware(unsigned short id)
+{
+    char version[64] = "";
+    LOCK;
+    struct device *d = find(id);
+    if (d && offered(d, 0))
+        snprintf(version, sizeof version, "%s", get(offered(d, 0), "version"));
+    int r = download(id, version);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_CancelFirmwareDownload(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return r;
+    if (get(&d->state, "download"))
+        put(&d->state, "cancel", "1");
+    else
+        r = No_Information;
+    UNLOCK;
+    return r;
+}
+
+char *Ixmeren_GetFirmwareFilePath(unsigned short id, const char *version)
+{
+    char name[128];
+    snprintf(name, sizeof name, "file.%s", version ? version : "");
+    return entry(id, name);
+}
+
+int Ixmeren_UpdateFirmware(unsigned short id, const char *path)
+{
+    int r;
+    char line[128];
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return r;
+    struct job *j = calloc(1, sizeof *j);
+    snprintf(j->path, sizeof j->path, "%s", path ? path : get(&d->state, "downloaded") ? get(&d->state, "downloaded") : "");
+    FILE *f = fopen(j->path, "r");
+    if (!f || !fgets(line, sizeof line, f) || sscanf(line, "firmware %63s", j->version) != 1) {
+        r = File_Not_Accessible;
+        free(j);
+    } else {
+        r = Return_Async;
+        j->id = id;
+        j->type = Firmware_Update;
+        start(j);
+    }
+    if (f)
+        fclose(f);
+    UNLOCK;
+    return r;
+}
+
+/* ---- logs and maintenance ---- */
+
+int Ixmeren_UploadDevLogToCloud(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaLogging, &r);
+    if (!d)
+        return r;
+    if (blocked())
+        r = NetworkRequest_Fail;
+    else if (cb.log)
+        cb.log(id, 0, true);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_ExportDevLog(unsigned short id, const char *path)
+{
+    int r;
+    struct device *d = dev(id, FeaLogging, &r);
+    if (!d)
+        return r;
+    FILE *f = path ? fopen(path, "w") : NULL;
+    if (f) {
+        fprintf(f, "device %u\n", id);
+        for (int i = 0; i < d->state.n; i++)
+            fprintf(f, "%s=%s\n", d->state.k[i], d->state.v[i]);
+        for (int i = 0; i < d->settings.n; i++)
+            fprintf(f, "setting %s=%s\n", get(&d->settings.t[i], "guid"), get(&d->settings.t[i], "value"));
+        fclose(f);
+    } else
+        r = FileWrite_Fail;
+    if (cb.log)
+        cb.log(id, 1, f != NULL);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_Reboot(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaReboot, &r);
+    if (!d)
+        return r;
+    if (cb.removed)
+        cb.removed(id);
+    report(d);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_FactoryReset(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaFactoryReset, &r);
+    if (!d)
+        return r == Not_Supported ? No_FactorySupported : r;
+    clear(&d->state);
+    for (int i = 0; i < d->desc.n; i++)
+        put(&d->state, d->desc.k[i], d->desc.v[i]);
+    for (int i = 0; i < d->settings.n; i++)
+        put(&d->settings.t[i], "value", get(&d->settings.t[i], "initial"));
+    UNLOCK;
+    return r;
+}
+
+bool Ixmeren_IsSetDateTimeSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaSetDateTime); }
+
+int Ixmeren_SetDateTime(unsigned short id, const struct tm *t)
+{
+    int r;
+    struct device *d = dev(id, FeaSetDateTime, &r);
+    if (!d)
+        return r;
+    putf(&d->state, "datetime", "%04d-%02d-%02d %02d:%02d:%02d %d", t->tm_year + 1900, t->tm_mon + 1,
+         t->tm_mday, t->tm_hour, t->tm_min, t->tm_sec, t->tm_wday);
     UNLOCK;
     return r;
 }
