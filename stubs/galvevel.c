@@ -336,6 +336,17 @@ static int run(char *line)
         put(t, "notes", argc > 6 ? argv[6] : "");
         return 0;
     }
+    if (!strcmp(cmd, "battery") && argc >= 5) {
+        putf(&d->state, "battery", "%s,%s,%s", argv[2], argv[3], argv[4]);
+        if (cb.battery)
+            cb.battery(d->id, atoi(argv[2]), atoi(argv[3]) != 0, atoi(argv[4]) != 0);
+        return 0;
+    }
+    if (!strcmp(cmd, "synccontacts")) {
+        if (cb.synccontact)
+            cb.synccontact(d->id);
+        return 0;
+    }
     if (!strcmp(cmd, "button") && argc >= 6) {
         bool value = atoi(argv[5]) != 0;
         if (cb.raw)
@@ -1060,4 +1071,207 @@ int Ixmeren_SetDateTime(unsigned short id, const struct tm *t)
          t->tm_mday, t->tm_hour, t->tm_min, t->tm_sec, t->tm_wday);
     UNLOCK;
     return r;
+}
+
+/* ---- controls: an entry of the device's state; a device without it lacks the control ---- */
+
+static bool has(unsigned short id, int fea, const char *name)
+{
+    int r;
+    struct device *d = dev(id, fea, &r);
+    if (!d)
+        return false;
+    bool yes = get(&d->state, name) != NULL;
+    UNLOCK;
+    return yes;
+}
+
+static int setctl(unsigned short id, int fea, const char *name, int value)
+{
+    int r;
+    struct device *d = dev(id, fea, &r);
+    if (!d)
+        return r;
+    if (get(&d->state, name))
+        putf(&d->state, name, "%d", value);
+    else
+        r = Not_Supported;
+    UNLOCK;
+    return r;
+}
+
+static int getctl(unsigned short id, int fea, const char *name, int *value)
+{
+    int r;
+    struct device *d = dev(id, fea, &r);
+    if (!d)
+        return r;
+    if (get(&d->state, name))
+        *value = geti(&d->state, name, 0);
+    else
+        r = Not_Supported;
+    UNLOCK;
+    return r;
+}
+
+/* ---- battery, busylight, audio ---- */
+
+int Ixmeren_GetBatteryStatus(unsigned short id, int *level, bool *charging, bool *low)
+{
+    int r, c = 0, l = 0;
+    struct device *d = dev(id, FeaBattery, &r);
+    if (!d)
+        return r;
+    const char *b = get(&d->state, "battery");
+    if (b && sscanf(b, "%d,%d,%d", level, &c, &l) == 3) {
+        *charging = c != 0;
+        *low = l != 0;
+    } else
+        r = Not_Supported;
+    UNLOCK;
+    return r;
+}
+
+bool Ixmeren_IsBusylightSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaBusyLight); }
+int Ixmeren_GetBusylightStatus(unsigned short id, int *status) { return getctl(id, 0, "busylight", status); }
+
+int Ixmeren_SetBusylightStatus(unsigned short id, int status)
+{
+    LOCK;
+    int r = setctl(id, 0, "busylight", status);
+    if (r == Return_OK && cb.busylight)
+        cb.busylight(id, status);
+    UNLOCK;
+    return r;
+}
+
+bool Ixmeren_IsEqualizerSupported(unsigned short id) { return has(id, 0, "equalizer"); }
+int Ixmeren_GetEqualizerMode(unsigned short id, int *mode) { return getctl(id, 0, "equalizer", mode); }
+int Ixmeren_SetEqualizerMode(unsigned short id, int mode) { return setctl(id, 0, "equalizer", mode); }
+bool Ixmeren_IsWizardModeSupported(unsigned short id) { return has(id, 0, "wizard"); }
+int Ixmeren_GetWizardMode(unsigned short id, int *mode) { return getctl(id, 0, "wizard", mode); }
+int Ixmeren_SetWizardMode(unsigned short id, int mode) { return setctl(id, 0, "wizard", mode); }
+bool Ixmeren_IsAudioModeSupported(unsigned short id) { return has(id, 0, "audiomode"); }
+int Ixmeren_ChangeAudioMode(unsigned short id, int mode) { return setctl(id, 0, "audiomode", mode); }
+
+bool Ixmeren_HasDectInDocked(unsigned short id)
+{
+    int dect = 0;
+    return getctl(id, 0, "dect", &dect) == Return_OK && dect == 1;
+}
+
+int Ixmeren_StartExportAudio(unsigned short id, const char *path)
+{
+    int r;
+    struct device *d = dev(id, FeaExportAudio, &r);
+    if (!d)
+        return r;
+    FILE *f = path ? fopen(path, "w") : NULL;
+    if (f) {
+        fclose(f);
+        put(&d->state, "exportaudio", path);
+    } else
+        r = FileWrite_Fail;
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_StopExportAudio(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaExportAudio, &r);
+    if (!d)
+        return r;
+    put(&d->state, "exportaudio", NULL);
+    UNLOCK;
+    return r;
+}
+
+/* ---- ringtone ---- */
+
+bool Ixmeren_IsUploadRingtoneSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaUploadRingtone); }
+
+int Ixmeren_UploadRingtone(unsigned short id, const char *path)
+{
+    int r;
+    struct device *d = dev(id, FeaUploadRingtone, &r);
+    if (!d)
+        return r;
+    if (path && access(path, R_OK) == 0)
+        put(&d->state, "ringtone", path);
+    else
+        r = File_Not_Accessible;
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_PlayRingtone(unsigned short id, int type)
+{
+    int r;
+    struct device *d = dev(id, FeaPlayRingtone, &r);
+    if (!d)
+        return r;
+    putf(&d->state, "playing", "%d", type);
+    UNLOCK;
+    return r;
+}
+
+/* ---- contacts ---- */
+
+typedef struct { char *name, *number; } YL_ContactInfo;
+typedef struct { unsigned short Count; YL_ContactInfo *ContactInfos; } YL_ContactInfoList;
+typedef struct { char *strName, *strCompany, *strOfficeNumber, *strMobileNumber, *strOthers; } YL_ContactData;
+typedef struct { unsigned short uCount; YL_ContactData *stContactDatas; } YL_ContactDataList;
+
+#define S(s) ((s) ? (s) : "")
+
+/* adds s to the text in buf, as far as it fits */
+static void append(char *buf, size_t size, const char *s) { strncat(buf, s, size - strlen(buf) - 1); }
+
+int Ixmeren_SetContactInfoList(unsigned short id, YL_ContactInfoList *list)
+{
+    int r;
+    char buf[4096] = "";
+    struct device *d = dev(id, FeaContact, &r);
+    if (!d)
+        return r;
+    for (int i = 0; i < list->Count; i++) {
+        append(buf, sizeof buf, i ? ";" : "");
+        append(buf, sizeof buf, S(list->ContactInfos[i].name));
+        append(buf, sizeof buf, ":");
+        append(buf, sizeof buf, S(list->ContactInfos[i].number));
+    }
+    put(&d->state, "contacts", buf);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_SetCurrentTalkContact(unsigned short id, YL_ContactInfo *info)
+{
+    int r;
+    struct device *d = dev(id, FeaSetCurrentContact, &r);
+    if (!d)
+        return r;
+    putf(&d->state, "talk", "%s:%s", S(info->name), S(info->number));
+    UNLOCK;
+    return r;
+}
+
+void Ixmeren_SyncContactList(unsigned short id, YL_ContactDataList *list)
+{
+    int r;
+    char buf[4096] = "";
+    struct device *d = dev(id, 0, &r);
+    if (!d)
+        return;
+    for (int i = 0; i < list->uCount; i++) {
+        YL_ContactData *c = &list->stContactDatas[i];
+        const char *words[] = { c->strName, c->strCompany, c->strOfficeNumber, c->strMobileNumber, c->strOthers };
+        for (int w = 0; w < 5; w++) {
+            append(buf, sizeof buf, w ? "|" : i ? ";" : "");
+            append(buf, sizeof buf, S(words[w]));
+        }
+    }
+    put(&d->state, "syncedcontacts", buf);
+    UNLOCK;
 }
