@@ -11,6 +11,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <strings.h>
 #include <time.h>
 #include <unistd.h>
 
@@ -253,6 +254,15 @@ static void report(struct device *d)
     cb.attached(i);
 }
 
+/* the Bluetooth device with that MAC (aa:bb:cc:dd:ee:ff) whose flag which is set, or any */
+static struct table *btfind(struct device *d, const char *mac, const char *which)
+{
+    for (int i = 0; i < d->bt.n; i++)
+        if (!strcasecmp(get(&d->bt.t[i], "mac"), mac) && (!which || geti(&d->bt.t[i], which, 0) == 1))
+            return &d->bt.t[i];
+    return NULL;
+}
+
 /* ---- the device side ---- */
 
 static int split(char *s, char **argv, int max)
@@ -334,6 +344,33 @@ static int run(char *line)
         put(t, "date", argv[4]);
         put(t, "stage", argv[5]);
         put(t, "notes", argc > 6 ? argv[6] : "");
+        return 0;
+    }
+    if (!strcmp(cmd, "bt") && argc >= 5) {
+        struct table *t = btfind(d, argv[2], NULL);
+        if (!t) {
+            t = add(&d->bt);
+            put(t, "mac", argv[2]);
+        }
+        put(t, "name", argv[3]);
+        put(t, argv[4], "1");
+        put(t, "connected", argc > 5 && !strcmp(argv[5], "connected") ? "1" : "0");
+        return 0;
+    }
+    if (!strcmp(cmd, "mmi") && argc >= 7) {
+        struct table *t = add(&d->mmi);
+        put(t, "type", argv[2]);
+        put(t, "priority", argv[3]);
+        put(t, "sequence", argv[4]);
+        put(t, "input", argv[5]);
+        put(t, "outputs", argv[6]);
+        return 0;
+    }
+    if (!strcmp(cmd, "mmipress") && argc >= 4) {
+        char name[32];
+        snprintf(name, sizeof name, "mmifocus.%d", atoi(argv[2]));
+        if (geti(&d->state, name, 0) & atoi(argv[3]) && cb.mmi)
+            cb.mmi(d->id, atoi(argv[2]), atoi(argv[3]));
         return 0;
     }
     if (!strcmp(cmd, "battery") && argc >= 5) {
@@ -1114,6 +1151,13 @@ static int getctl(unsigned short id, int fea, const char *name, int *value)
     return r;
 }
 
+/* whether the entry is 1 */
+static bool flag(unsigned short id, int fea, const char *name)
+{
+    int value = 0;
+    return getctl(id, fea, name, &value) == Return_OK && value == 1;
+}
+
 /* ---- battery, busylight, audio ---- */
 
 int Ixmeren_GetBatteryStatus(unsigned short id, int *level, bool *charging, bool *low)
@@ -1154,11 +1198,7 @@ int Ixmeren_SetWizardMode(unsigned short id, int mode) { return setctl(id, 0, "w
 bool Ixmeren_IsAudioModeSupported(unsigned short id) { return has(id, 0, "audiomode"); }
 int Ixmeren_ChangeAudioMode(unsigned short id, int mode) { return setctl(id, 0, "audiomode", mode); }
 
-bool Ixmeren_HasDectInDocked(unsigned short id)
-{
-    int dect = 0;
-    return getctl(id, 0, "dect", &dect) == Return_OK && dect == 1;
-}
+bool Ixmeren_HasDectInDocked(unsigned short id) { return flag(id, 0, "dect"); }
 
 int Ixmeren_StartExportAudio(unsigned short id, const char *path)
 {
@@ -1274,4 +1314,288 @@ void Ixmeren_SyncContactList(unsigned short id, YL_ContactDataList *list)
     }
     put(&d->state, "syncedcontacts", buf);
     UNLOCK;
+}
+
+/* ---- Bluetooth ---- */
+
+typedef struct { char *DeviceName; unsigned char DeviceBTAddr[6]; bool IsConnected; } IxmerenPairedDevice;
+typedef struct { unsigned short PairedDeviceCount; int SearchStatus; IxmerenPairedDevice *PairedDeviceInfo; } IxmerenPairingList;
+enum { SearchResult, PairedDevices, SearchComplete };
+
+/* the Bluetooth devices whose flag which is set (none for NULL) */
+static IxmerenPairingList *pairing(struct device *d, const char *which, int status)
+{
+    IxmerenPairingList *l = calloc(1, sizeof *l);
+    l->SearchStatus = status;
+    l->PairedDeviceInfo = calloc(d->bt.n + 1, sizeof(IxmerenPairedDevice));
+    for (int i = 0; i < d->bt.n && which; i++) {
+        struct table *t = &d->bt.t[i];
+        if (geti(t, which, 0) != 1)
+            continue;
+        IxmerenPairedDevice *p = &l->PairedDeviceInfo[l->PairedDeviceCount++];
+        unsigned char *a = p->DeviceBTAddr;
+        p->DeviceName = copy(get(t, "name"));
+        sscanf(get(t, "mac"), "%hhx:%hhx:%hhx:%hhx:%hhx:%hhx", &a[0], &a[1], &a[2], &a[3], &a[4], &a[5]);
+        p->IsConnected = geti(t, "connected", 0) == 1;
+    }
+    return l;
+}
+
+void Ixmeren_FreePairingList(IxmerenPairingList *l)
+{
+    for (int i = 0; l && i < l->PairedDeviceCount; i++)
+        free(l->PairedDeviceInfo[i].DeviceName);
+    if (l)
+        free(l->PairedDeviceInfo);
+    free(l);
+}
+
+static struct table *btdevice(struct device *d, IxmerenPairedDevice *p, const char *which)
+{
+    char mac[18];
+    unsigned char *a = p->DeviceBTAddr;
+    snprintf(mac, sizeof mac, "%02x:%02x:%02x:%02x:%02x:%02x", a[0], a[1], a[2], a[3], a[4], a[5]);
+    return btfind(d, mac, which);
+}
+
+/* connects t, and disconnects any other */
+static void connect(struct device *d, struct table *t)
+{
+    for (int i = 0; i < d->bt.n; i++)
+        put(&d->bt.t[i], "connected", &d->bt.t[i] == t ? "1" : "0");
+}
+
+static struct table *btfirst(struct device *d, const char *which)
+{
+    for (int i = 0; i < d->bt.n; i++)
+        if (geti(&d->bt.t[i], which, 0) == 1)
+            return &d->bt.t[i];
+    return NULL;
+}
+
+static int btput(unsigned short id, const char *name, const char *value)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return r;
+    put(&d->state, name, value);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_SetBTDiscoverable(unsigned short id) { return btput(id, "discoverable", "1"); }
+int Ixmeren_StopBTScan(unsigned short id) { return btput(id, "scanning", "0"); }
+int Ixmeren_SetAutoConnecting(unsigned short id, bool value) { return btput(id, "autoconnect", value ? "1" : "0"); }
+int Ixmeren_SetMediaAudioStatus(unsigned short id, bool value) { return btput(id, "mediaaudio", value ? "1" : "0"); }
+bool Ixmeren_GetAutoConnecting(unsigned short id) { return flag(id, FeaBluetooth, "autoconnect"); }
+bool Ixmeren_GetMediaAudioStatus(unsigned short id) { return flag(id, FeaBluetooth, "mediaaudio"); }
+bool Ixmeren_IsPairedListSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaBluetooth); }
+
+int Ixmeren_ScanNewDevices(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return r;
+    put(&d->state, "scanning", "1");
+    if (cb.pairing) {
+        cb.pairing(id, pairing(d, "found", SearchResult));
+        cb.pairing(id, pairing(d, NULL, SearchComplete));
+    }
+    UNLOCK;
+    return r;
+}
+
+static IxmerenPairingList *btlist(unsigned short id, const char *which, int status)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return NULL;
+    IxmerenPairingList *l = pairing(d, which, status);
+    UNLOCK;
+    return l;
+}
+
+IxmerenPairingList *Ixmeren_GetSearchDeviceList(unsigned short id) { return btlist(id, "found", SearchResult); }
+IxmerenPairingList *Ixmeren_GetPairedList(unsigned short id) { return btlist(id, "paired", PairedDevices); }
+
+/* how: 'n' pairs and connects a found device, 'c' connects a paired one, 'd' disconnects it, 'u' unpairs it */
+static int btdo(unsigned short id, IxmerenPairedDevice *p, char how)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return r;
+    struct table *t = btdevice(d, p, how == 'n' ? "found" : "paired");
+    if (!t)
+        r = Return_ParameterFail;
+    else if (how == 'n' || how == 'c') {
+        put(t, "paired", "1");
+        connect(d, t);
+    } else {
+        put(t, "connected", "0");
+        if (how == 'u')
+            put(t, "paired", "0");
+    }
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_ConnectNewDevice(unsigned short id, IxmerenPairedDevice *p) { return btdo(id, p, 'n'); }
+int Ixmeren_ConnectPairedDevice(unsigned short id, IxmerenPairedDevice *p) { return btdo(id, p, 'c'); }
+int Ixmeren_DisConnectPairedDevice(unsigned short id, IxmerenPairedDevice *p) { return btdo(id, p, 'd'); }
+int Ixmeren_ClearPairedDevice(unsigned short id, IxmerenPairedDevice *p) { return btdo(id, p, 'u'); }
+
+int Ixmeren_ConnectBTDevice(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return r;
+    struct table *t = btfirst(d, "paired");
+    if (t)
+        connect(d, t);
+    else
+        r = No_Information;
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_DisconnectBTDevice(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return r;
+    struct table *t = btfirst(d, "connected");
+    if (t)
+        put(t, "connected", "0");
+    else
+        r = Device_NotConnected;
+    UNLOCK;
+    return r;
+}
+
+char *Ixmeren_GetConnectedBTDeviceName(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return NULL;
+    struct table *t = btfirst(d, "connected");
+    char *name = t ? copy(get(t, "name")) : NULL;
+    UNLOCK;
+    return name;
+}
+
+int Ixmeren_ClearPairedList(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaBluetooth, &r);
+    if (!d)
+        return r;
+    for (int i = 0; i < d->bt.n; i++) {
+        put(&d->bt.t[i], "paired", "0");
+        put(&d->bt.t[i], "connected", "0");
+    }
+    UNLOCK;
+    return r;
+}
+
+/* ---- remote MMI ---- */
+
+typedef struct { int Type, PriorityMask, SequenceMask, InputMask; bool Red, Green, Blue; } RemoteMmiDefinition;
+typedef struct { unsigned char Red, Green, Blue; int Sequence; } RemoteMmiActionOutput;
+
+int Ixmeren_GetRemoteMmiTypes(unsigned short id, RemoteMmiDefinition **types, int *count)
+{
+    int r;
+    *types = NULL;
+    *count = 0;
+    struct device *d = dev(id, FeaRemoteMMI, &r);
+    if (!d)
+        return r;
+    *types = calloc(d->mmi.n + 1, sizeof(RemoteMmiDefinition));
+    for (int i = 0; i < d->mmi.n; i++) {
+        struct table *t = &d->mmi.t[i];
+        RemoteMmiDefinition *m = &(*types)[(*count)++];
+        m->Type = geti(t, "type", 0);
+        m->PriorityMask = geti(t, "priority", 0);
+        m->SequenceMask = geti(t, "sequence", 0);
+        m->InputMask = geti(t, "input", 0);
+        m->Red = strchr(get(t, "outputs"), 'r') != NULL;
+        m->Green = strchr(get(t, "outputs"), 'g') != NULL;
+        m->Blue = strchr(get(t, "outputs"), 'b') != NULL;
+    }
+    UNLOCK;
+    return r;
+}
+
+void Ixmeren_FreeRemoteMmiTypes(RemoteMmiDefinition *types) { free(types); }
+
+/* locks and finds the device that offers that remote MMI type, with the name of its entry */
+static struct device *mmidev(unsigned short id, int type, const char *prefix, char *name, int *r)
+{
+    struct device *d = dev(id, FeaRemoteMMI, r);
+    if (!d)
+        return NULL;
+    for (int i = 0; i < d->mmi.n; i++)
+        if (geti(&d->mmi.t[i], "type", -1) == type) {
+            snprintf(name, 32, "%s.%d", prefix, type);
+            return d;
+        }
+    *r = Not_Supported;
+    UNLOCK;
+    return NULL;
+}
+
+int Ixmeren_GetRemoteMmiFocus(unsigned short id, int type, int actions, int priority)
+{
+    int r;
+    char name[32];
+    struct device *d = mmidev(id, type, "mmifocus", name, &r);
+    if (!d)
+        return r;
+    putf(&d->state, name, "%d", actions);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_IsRemoteMmiInFocus(unsigned short id, int type, bool *focus)
+{
+    int r;
+    char name[32];
+    *focus = false;
+    struct device *d = mmidev(id, type, "mmifocus", name, &r);
+    if (!d)
+        return r;
+    *focus = get(&d->state, name) != NULL;
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_ReleaseRemoteMmiFocus(unsigned short id, int type)
+{
+    int r;
+    char name[32];
+    struct device *d = mmidev(id, type, "mmifocus", name, &r);
+    if (!d)
+        return r;
+    put(&d->state, name, NULL);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_SetRemoteMmiAction(unsigned short id, int type, RemoteMmiActionOutput output)
+{
+    int r;
+    char name[32];
+    struct device *d = mmidev(id, type, "mmi", name, &r);
+    if (!d)
+        return r;
+    putf(&d->state, name, "%d,%d,%d,%d", output.Red, output.Green, output.Blue, output.Sequence);
+    UNLOCK;
+    return r;
 }
