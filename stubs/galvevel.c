@@ -294,6 +294,14 @@ static int run(char *line)
     const char *cmd = argv[0];
     if (argc < 2)
         return -1;
+    if (!strcmp(cmd, "focus")) {
+        if (get(&lib.state, "connected")) {
+            put(&lib.state, "focus", argv[1]);
+            if (cb.focus)
+                cb.focus(atoi(argv[1]) == 1);
+        }
+        return 0;
+    }
     struct device *d = find(atoi(argv[1]));
     if (!strcmp(cmd, "attach")) {
         if (!d) {
@@ -371,6 +379,16 @@ static int run(char *line)
         snprintf(name, sizeof name, "mmifocus.%d", atoi(argv[2]));
         if (geti(&d->state, name, 0) & atoi(argv[3]) && cb.mmi)
             cb.mmi(d->id, atoi(argv[2]), atoi(argv[3]));
+        return 0;
+    }
+    if (!strcmp(cmd, "callaction") && argc >= 4) {
+        if (cb.callaction)
+            cb.callaction(d->id, atoi(argv[2]), atoi(argv[3]));
+        return 0;
+    }
+    if (!strcmp(cmd, "dial") && argc >= 4) {
+        if (cb.dial)
+            cb.dial(d->id, atoi(argv[2]), strdup(argv[3]));
         return 0;
     }
     if (!strcmp(cmd, "battery") && argc >= 5) {
@@ -1151,6 +1169,18 @@ static int getctl(unsigned short id, int fea, const char *name, int *value)
     return r;
 }
 
+/* keeps an entry of a device with the feature fea */
+static int keep(unsigned short id, int fea, const char *name, const char *value)
+{
+    int r;
+    struct device *d = dev(id, fea, &r);
+    if (!d)
+        return r;
+    put(&d->state, name, value);
+    UNLOCK;
+    return r;
+}
+
 /* whether the entry is 1 */
 static bool flag(unsigned short id, int fea, const char *name)
 {
@@ -1373,21 +1403,10 @@ static struct table *btfirst(struct device *d, const char *which)
     return NULL;
 }
 
-static int btput(unsigned short id, const char *name, const char *value)
-{
-    int r;
-    struct device *d = dev(id, FeaBluetooth, &r);
-    if (!d)
-        return r;
-    put(&d->state, name, value);
-    UNLOCK;
-    return r;
-}
-
-int Ixmeren_SetBTDiscoverable(unsigned short id) { return btput(id, "discoverable", "1"); }
-int Ixmeren_StopBTScan(unsigned short id) { return btput(id, "scanning", "0"); }
-int Ixmeren_SetAutoConnecting(unsigned short id, bool value) { return btput(id, "autoconnect", value ? "1" : "0"); }
-int Ixmeren_SetMediaAudioStatus(unsigned short id, bool value) { return btput(id, "mediaaudio", value ? "1" : "0"); }
+int Ixmeren_SetBTDiscoverable(unsigned short id) { return keep(id, FeaBluetooth, "discoverable", "1"); }
+int Ixmeren_StopBTScan(unsigned short id) { return keep(id, FeaBluetooth, "scanning", "0"); }
+int Ixmeren_SetAutoConnecting(unsigned short id, bool value) { return keep(id, FeaBluetooth, "autoconnect", value ? "1" : "0"); }
+int Ixmeren_SetMediaAudioStatus(unsigned short id, bool value) { return keep(id, FeaBluetooth, "mediaaudio", value ? "1" : "0"); }
 bool Ixmeren_GetAutoConnecting(unsigned short id) { return flag(id, FeaBluetooth, "autoconnect"); }
 bool Ixmeren_GetMediaAudioStatus(unsigned short id) { return flag(id, FeaBluetooth, "mediaaudio"); }
 bool Ixmeren_IsPairedListSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaBluetooth); }
@@ -1596,6 +1615,105 @@ int Ixmeren_SetRemoteMmiAction(unsigned short id, int type, RemoteMmiActionOutpu
     if (!d)
         return r;
     putf(&d->state, name, "%d,%d,%d,%d", output.Red, output.Green, output.Blue, output.Sequence);
+    UNLOCK;
+    return r;
+}
+
+/* ---- call control ---- */
+
+bool Ixmeren_IsOffHookSupported(unsigned short id) { return has(id, 0, "offhook"); }
+int Ixmeren_SetOffHook(unsigned short id, bool value) { return setctl(id, 0, "offhook", value); }
+bool Ixmeren_IsHoldSupport(unsigned short id) { return has(id, 0, "hold"); }
+int Ixmeren_SetHold(unsigned short id, bool value) { return setctl(id, 0, "hold", value); }
+bool Ixmeren_IsMuteSupported(unsigned short id) { return has(id, 0, "mute"); }
+int Ixmeren_SetMute(unsigned short id, bool value) { return setctl(id, 0, "mute", value); }
+bool Ixmeren_IsRingSupported(unsigned short id) { return has(id, 0, "ring"); }
+int Ixmeren_SetRing(unsigned short id, bool value) { return setctl(id, 0, "ring", value); }
+bool Ixmeren_IsOnlineSupported(unsigned short id) { return has(id, 0, "online"); }
+int Ixmeren_SetOnline(unsigned short id, bool value) { return setctl(id, 0, "online", value); }
+bool Ixmeren_IsYlHidStdHidSupported(unsigned short id) { return has(id, 0, "hid"); }
+int Ixmeren_GetHidWorkingState(unsigned short id, int *state) { return getctl(id, 0, "hid", state); }
+int Ixmeren_SetHidWorkingState(unsigned short id, int state) { return setctl(id, 0, "hid", state); }
+
+/* ---- multi-call control: call.CID = STATE MUTED NAME NUMBER ---- */
+
+enum { CALL_RETURN_SUCCESS, CALL_RETURN_NOT_SUPPORT_RCC, CALL_RETURN_CALL_NOT_EXIST, CALL_RETURN_OTHER = 9999 };
+
+#define WORD(s) ((s) && *(s) ? (s) : "-")
+
+/* state NULL keeps it and "end" ends the call, muted -1 keeps the flag, info NULL keeps the contact;
+   start lets the call begin */
+static int call(unsigned short id, int cid, const char *state, int muted, YL_ContactInfo *info, bool start)
+{
+    int r, was = 0;
+    char name[32], st[32] = "", who[512] = "- -";
+    struct device *d = dev(id, FeaRccMultiCall, &r);
+    if (!d)
+        return r == Not_Supported ? CALL_RETURN_NOT_SUPPORT_RCC : CALL_RETURN_OTHER;
+    snprintf(name, sizeof name, "call.%d", cid);
+    const char *now = get(&d->state, name);
+    r = now || start ? CALL_RETURN_SUCCESS : CALL_RETURN_CALL_NOT_EXIST;
+    if (now)
+        sscanf(now, "%31s %d %511[^\n]", st, &was, who);
+    if (info)
+        snprintf(who, sizeof who, "%s %s", WORD(info->name), WORD(info->number));
+    if (r == CALL_RETURN_SUCCESS && state && !strcmp(state, "end"))
+        put(&d->state, name, NULL);
+    else if (r == CALL_RETURN_SUCCESS)
+        putf(&d->state, name, "%s %d %s", state ? state : st, muted < 0 ? was : muted, who);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_EnterDialCall(unsigned short id, int cid) { return call(id, cid, "dialing", -1, NULL, true); }
+int Ixmeren_OutgoingCall(unsigned short id, int cid, YL_ContactInfo *info) { return call(id, cid, "outgoing", -1, info, true); }
+int Ixmeren_IncomingCall(unsigned short id, int cid, YL_ContactInfo *info) { return call(id, cid, "ringing", -1, info, true); }
+int Ixmeren_RingBackCall(unsigned short id, int cid) { return call(id, cid, "ringback", -1, NULL, false); }
+int Ixmeren_AnswerCall(unsigned short id, int cid) { return call(id, cid, "active", -1, NULL, false); }
+int Ixmeren_HoldCall(unsigned short id, int cid, YL_ContactInfo *info) { return call(id, cid, "held", -1, info, false); }
+int Ixmeren_ResumeCall(unsigned short id, int cid) { return call(id, cid, "active", -1, NULL, false); }
+int Ixmeren_MuteCall(unsigned short id, int cid) { return call(id, cid, NULL, 1, NULL, false); }
+int Ixmeren_UnmuteCall(unsigned short id, int cid) { return call(id, cid, NULL, 0, NULL, false); }
+int Ixmeren_UpdateContact(unsigned short id, int cid, YL_ContactInfo *info) { return call(id, cid, NULL, -1, info, false); }
+int Ixmeren_TerminateCall(unsigned short id, int cid) { return call(id, cid, "end", -1, NULL, false); }
+
+bool Ixmeren_IsCallExtendSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaCallExtend); }
+int Ixmeren_SetCallExtend(unsigned short id, bool value) { return keep(id, FeaCallExtend, "callextend", value ? "1" : "0"); }
+
+/* ---- the IxmerenConnecter link ---- */
+
+bool Ixmeren_ConnectToIxmerenConnecter(const char *guid, const char *softphone)
+{
+    if (!guid || !*guid)
+        return false;
+    LOCK;
+    put(&lib.state, "connected", S(softphone));
+    put(&lib.state, "focus", "1");
+    if (cb.focus)
+        cb.focus(true);
+    UNLOCK;
+    return true;
+}
+
+void Ixmeren_DisconnectFromIxmerenConnecter(void)
+{
+    LOCK;
+    put(&lib.state, "connected", NULL);
+    put(&lib.state, "focus", "0");
+    UNLOCK;
+}
+
+void Ixmeren_SetSoftphoneReady(bool ready)
+{
+    LOCK;
+    put(&lib.state, "ready", ready ? "1" : "0");
+    UNLOCK;
+}
+
+bool Ixmeren_IsSoftphoneInFocus(void)
+{
+    LOCK;
+    bool r = get(&lib.state, "connected") && geti(&lib.state, "focus", 0) == 1;
     UNLOCK;
     return r;
 }
