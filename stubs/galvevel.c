@@ -252,6 +252,8 @@ static void report(struct device *d)
         return;
     info(d, &i);
     cb.attached(i);
+    if (feature(d, FeaCameraPTZ) && cb.cameraready)
+        cb.cameraready(d->id);
 }
 
 /* the Bluetooth device with that MAC (aa:bb:cc:dd:ee:ff) whose flag which is set, or any */
@@ -1181,6 +1183,13 @@ static int keep(unsigned short id, int fea, const char *name, const char *value)
     return r;
 }
 
+static int keepint(unsigned short id, int fea, const char *name, int value)
+{
+    char text[16];
+    snprintf(text, sizeof text, "%d", value);
+    return keep(id, fea, name, text);
+}
+
 /* whether the entry is 1 */
 static bool flag(unsigned short id, int fea, const char *name)
 {
@@ -1405,8 +1414,8 @@ static struct table *btfirst(struct device *d, const char *which)
 
 int Ixmeren_SetBTDiscoverable(unsigned short id) { return keep(id, FeaBluetooth, "discoverable", "1"); }
 int Ixmeren_StopBTScan(unsigned short id) { return keep(id, FeaBluetooth, "scanning", "0"); }
-int Ixmeren_SetAutoConnecting(unsigned short id, bool value) { return keep(id, FeaBluetooth, "autoconnect", value ? "1" : "0"); }
-int Ixmeren_SetMediaAudioStatus(unsigned short id, bool value) { return keep(id, FeaBluetooth, "mediaaudio", value ? "1" : "0"); }
+int Ixmeren_SetAutoConnecting(unsigned short id, bool value) { return keepint(id, FeaBluetooth, "autoconnect", value); }
+int Ixmeren_SetMediaAudioStatus(unsigned short id, bool value) { return keepint(id, FeaBluetooth, "mediaaudio", value); }
 bool Ixmeren_GetAutoConnecting(unsigned short id) { return flag(id, FeaBluetooth, "autoconnect"); }
 bool Ixmeren_GetMediaAudioStatus(unsigned short id) { return flag(id, FeaBluetooth, "mediaaudio"); }
 bool Ixmeren_IsPairedListSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaBluetooth); }
@@ -1678,7 +1687,7 @@ int Ixmeren_UpdateContact(unsigned short id, int cid, YL_ContactInfo *info) { re
 int Ixmeren_TerminateCall(unsigned short id, int cid) { return call(id, cid, "end", -1, NULL, false); }
 
 bool Ixmeren_IsCallExtendSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaCallExtend); }
-int Ixmeren_SetCallExtend(unsigned short id, bool value) { return keep(id, FeaCallExtend, "callextend", value ? "1" : "0"); }
+int Ixmeren_SetCallExtend(unsigned short id, bool value) { return keepint(id, FeaCallExtend, "callextend", value); }
 
 /* ---- the IxmerenConnecter link ---- */
 
@@ -1714,6 +1723,198 @@ bool Ixmeren_IsSoftphoneInFocus(void)
 {
     LOCK;
     bool r = get(&lib.state, "connected") && geti(&lib.state, "focus", 0) == 1;
+    UNLOCK;
+    return r;
+}
+
+/* ---- camera moves ---- */
+
+int Ixmeren_CameraDirectionCtrl(unsigned short id, int cmd) { return keepint(id, FeaCameraPTZ, "direction", cmd); }
+int Ixmeren_CameraZoomCtrl(unsigned short id, int cmd) { return keepint(id, FeaCameraPTZ, "zoom", cmd); }
+
+bool Ixmeren_CameraIsInIdle(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaCameraPTZ, &r);
+    if (!d)
+        return false;
+    bool idle = geti(&d->state, "direction", 0) == 0 && geti(&d->state, "zoom", 0) == 0;
+    UNLOCK;
+    return idle;
+}
+
+int Ixmeren_CameraPTZReset(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaCameraPTZ, &r);
+    if (!d)
+        return r;
+    put(&d->state, "direction", "0");
+    put(&d->state, "zoom", "0");
+    putf(&d->state, "resets", "%d", geti(&d->state, "resets", 0) + 1);
+    UNLOCK;
+    return r;
+}
+
+/* ---- camera presets: preset.N = the picture of preset N (0-5) ---- */
+
+typedef struct { unsigned short presetIndex; char *picPath; } YL_CameraPresetInfo;
+typedef struct { unsigned short presetCount; YL_CameraPresetInfo *presetInfo; } YL_CameraPresetList;
+
+#define PRESETS 6
+
+static const char *preset(struct device *d, int index)
+{
+    char name[32];
+    snprintf(name, sizeof name, "preset.%d", index);
+    return get(&d->state, name);
+}
+
+static void setpreset(struct device *d, int index, const char *path)
+{
+    char name[32];
+    snprintf(name, sizeof name, "preset.%d", index);
+    put(&d->state, name, path);
+}
+
+int Ixmeren_CameraAddPreset(unsigned short id, const char *path)
+{
+    int r, i = 0;
+    struct device *d = dev(id, FeaCameraPreset, &r);
+    if (!d)
+        return r;
+    while (i < PRESETS && preset(d, i))
+        i++;
+    if (i < PRESETS)
+        setpreset(d, i, S(path));
+    else
+        r = Preset_Count_Limit;
+    UNLOCK;
+    return r;
+}
+
+YL_CameraPresetList *Ixmeren_CameraGetAllPreset(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaCameraPreset, &r);
+    if (!d)
+        return NULL;
+    YL_CameraPresetList *l = calloc(1, sizeof *l);
+    l->presetInfo = calloc(PRESETS, sizeof(YL_CameraPresetInfo));
+    for (int i = 0; i < PRESETS; i++)
+        if (preset(d, i)) {
+            l->presetInfo[l->presetCount].presetIndex = i;
+            l->presetInfo[l->presetCount++].picPath = copy(preset(d, i));
+        }
+    UNLOCK;
+    return l;
+}
+
+void Ixmeren_FreeCameraPresetInfo(YL_CameraPresetList *l)
+{
+    for (int i = 0; l && i < l->presetCount; i++)
+        free(l->presetInfo[i].picPath);
+    if (l)
+        free(l->presetInfo);
+    free(l);
+}
+
+/* what: 'd' deletes the preset, 'u' gives it the picture path, 'a' applies it */
+static int presetdo(unsigned short id, int index, char what, const char *path)
+{
+    int r;
+    struct device *d = dev(id, FeaCameraPreset, &r);
+    if (!d)
+        return r;
+    if (index >= PRESETS || !preset(d, index))
+        r = Preset_Not_Exist;
+    else if (what == 'd')
+        setpreset(d, index, NULL);
+    else if (what == 'u')
+        setpreset(d, index, S(path));
+    else
+        putf(&d->state, "preset", "%d", index);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_CameraDelPreset(unsigned short id, unsigned short index) { return presetdo(id, index, 'd', NULL); }
+int Ixmeren_CameraUpdatePreset(unsigned short id, unsigned short index, const char *path) { return presetdo(id, index, 'u', path); }
+int Ixmeren_CameraApplyPreset(unsigned short id, unsigned short index) { return presetdo(id, index, 'a', NULL); }
+
+int Ixmeren_CameraDelAllPreset(unsigned short id)
+{
+    int r;
+    struct device *d = dev(id, FeaCameraPreset, &r);
+    if (!d)
+        return r;
+    for (int i = 0; i < PRESETS; i++)
+        setpreset(d, i, NULL);
+    UNLOCK;
+    return r;
+}
+
+/* ---- camera tracking and layout ---- */
+
+typedef struct { unsigned short Count; int *optSmartTracking; } CameraSmartTrackingOptList;
+typedef struct { int devId, left, top, width, height; } YL_CameraLayout;
+typedef struct { int Count; YL_CameraLayout *CameraLayoutInfos; } YL_CameraLayoutList;
+
+int Ixmeren_CameraSetFaceDetection(unsigned short id, bool enable) { return keepint(id, FeaCameraFaceDetection, "facedetection", enable); }
+bool Ixmeren_CameraIsFaceDetectionEnable(unsigned short id) { return flag(id, FeaCameraFaceDetection, "facedetection"); }
+
+CameraSmartTrackingOptList *Ixmeren_GetSmartTrackingOptInfo(unsigned short id)
+{
+    int r;
+    char buf[256];
+    CameraSmartTrackingOptList *l = NULL;
+    struct device *d = dev(id, FeaCameraSmartTracking, &r);
+    if (!d)
+        return NULL;
+    const char *opts = get(&d->state, "trackingopts");
+    if (opts && *opts) {
+        snprintf(buf, sizeof buf, "%s", opts);
+        l = calloc(1, sizeof *l);
+        l->optSmartTracking = calloc(strlen(buf) / 2 + 1, sizeof(int));
+        for (char *s = strtok(buf, ","); s; s = strtok(NULL, ","))
+            l->optSmartTracking[l->Count++] = atoi(s);
+    }
+    UNLOCK;
+    return l;
+}
+
+void Ixmeren_FreeSmartTackingOptInfo(CameraSmartTrackingOptList *l)
+{
+    if (l)
+        free(l->optSmartTracking);
+    free(l);
+}
+
+int Ixmeren_SetSmartTrackingOpt(unsigned short id, int opt)
+{
+    LOCK;
+    int r = keepint(id, FeaCameraSmartTracking, "tracking", opt);
+    if (r == Return_OK && cb.tracking)
+        cb.tracking(id, opt);
+    UNLOCK;
+    return r;
+}
+
+int Ixmeren_GetSamrtTrackingOpt(unsigned short id, int *opt) { return getctl(id, FeaCameraSmartTracking, "tracking", opt); }
+
+int Ixmeren_SetCameraLayout(unsigned short id, YL_CameraLayoutList *list)
+{
+    int r;
+    char buf[4096] = "", item[128];
+    struct device *d = dev(id, FeaMultiCameraMng, &r);
+    if (!d)
+        return r;
+    for (int i = 0; i < list->Count; i++) {
+        YL_CameraLayout *c = &list->CameraLayoutInfos[i];
+        snprintf(item, sizeof item, "%s%d:%d,%d,%d,%d", i ? ";" : "", c->devId, c->left, c->top, c->width, c->height);
+        append(buf, sizeof buf, item);
+    }
+    put(&d->state, "layout", buf);
     UNLOCK;
     return r;
 }
