@@ -90,7 +90,7 @@ static struct {
 static pthread_mutex_t lock = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;
 static struct device *devs[MAXDEV];
 static struct device lib;           /* id 0: the library's own entries */
-static int scanned, generation;
+static int scanned, generation, loaded;
 
 #define LOCK pthread_mutex_lock(&lock)
 #define UNLOCK pthread_mutex_unlock(&lock)
@@ -495,7 +495,7 @@ bool Ixmeren_Initialize(FirstScanFunc firstscan, AttachedFunc attached, IdFunc r
     put(&lib.state, "firmwareurl", cloud ? cloud->BaseUrlFw : NULL);
     put(&lib.state, "proxy", cloud ? cloud->Proxy : NULL);
     put(&lib.state, "reserved", config ? config->Reserved : NULL);
-    if (getenv("GALVEVEL_DEVICES"))
+    if (getenv("GALVEVEL_DEVICES") && !loaded++)
         load(getenv("GALVEVEL_DEVICES"));
     scanned = 0;
     pthread_create(&thread, NULL, scan, (void *)(long)++generation);

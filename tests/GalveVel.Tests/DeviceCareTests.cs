@@ -78,7 +78,7 @@ namespace GalveVel.Tests
             Stub.Run("firmware 24 2.0 10 2026-01-01 release New");
             var factory = new ServiceFactory();
             factory.SetConfigurationParameters(new ConfigurationParams { CloudConfig = new CloudConfig { BlockAllNetworkAccess = true } });
-            factory.CreateDeviceService();
+            var offline = factory.CreateDeviceService();
             try
             {
                 Assert.Equal(ReturnCodeDef.NetworkRequest_Fail, device.CheckForFirmwareUpdate());
@@ -88,6 +88,7 @@ namespace GalveVel.Tests
             finally
             {
                 Stub.Start();
+                GC.KeepAlive(offline);
             }
         }
 
