@@ -646,7 +646,8 @@ bool Ixmeren_IsStdHidEventsFromIxmerenDevicesEnabled(void)
 
 /* ---- settings ---- */
 
-typedef struct { unsigned short Key; char *Value; int DependentCount; void *DependencySeting; } ListKeyValue;
+typedef struct { char *Guid; bool EnableFlag; } DependencySettingss;
+typedef struct { unsigned short Key; char *Value; int DependentCount; DependencySettingss *DependencySeting; } ListKeyValue;
 typedef struct { int MinLength, MaxLength; char *RegexExp; } ValidationRule;
 typedef struct {
     char *Guid, *SettingName, *HelpText;
@@ -665,14 +666,19 @@ typedef struct { unsigned int SettingCount; SettingInfo *SettingInfos; } DeviceS
 
 static bool isshort(struct table *t) { return !strcmp(get(t, "type"), "short"); }
 
+/* choices=KEY:VALUE[:+GUID|:-GUID...],...: the settings that a choice enables (+) or disables (-) */
 static void fill(SettingInfo *s, struct table *t)
 {
-    char buf[1024];
+    char buf[1024], *save, *dsave;
     const char *choices = get(t, "choices");
     s->Guid = copy(get(t, "guid"));
     s->SettingName = copy(get(t, "name"));
     s->HelpText = copy(get(t, "help"));
     s->GroupName = copy(get(t, "group"));
+    s->GroupHelpText = copy(get(t, "grouphelp"));
+    s->IsSettingProtected = geti(t, "protected", 0) == 1;
+    s->IsSettingProtectionEnabled = geti(t, "protectionenabled", 0) == 1;
+    s->IsDepedentsetting = geti(t, "dependent", 0) == 1;
     s->CntrlType = geti(t, "control", 7);
     s->SettingDataType = !isshort(t);
     s->IsDeviceRestart = geti(t, "restart", 0) == 1;
@@ -684,10 +690,20 @@ static void fill(SettingInfo *s, struct table *t)
     if (choices) {
         snprintf(buf, sizeof buf, "%s", choices);
         s->ListKeyValues = calloc(strlen(buf) / 2 + 1, sizeof(ListKeyValue));
-        for (char *c = strtok(buf, ","); c; c = strtok(NULL, ",")) {
+        for (char *c = strtok_r(buf, ",", &save); c; c = strtok_r(NULL, ",", &save)) {
             ListKeyValue *l = &s->ListKeyValues[s->ListSize++];
+            char *value = strchr(c, ':') ? strchr(c, ':') + 1 : "";
+            char *deps = strchr(value, ':');
             l->Key = atoi(c);
-            l->Value = copy(strchr(c, ':') ? strchr(c, ':') + 1 : "");
+            if (deps) {
+                *deps++ = 0;
+                l->DependencySeting = calloc(strlen(deps) / 2 + 1, sizeof(DependencySettingss));
+                for (char *g = strtok_r(deps, ":", &dsave); g; g = strtok_r(NULL, ":", &dsave)) {
+                    l->DependencySeting[l->DependentCount].EnableFlag = *g == '+';
+                    l->DependencySeting[l->DependentCount++].Guid = copy(g + 1);
+                }
+            }
+            l->Value = copy(value);
         }
     }
     if (get(t, "min") || get(t, "max") || get(t, "regex")) {
@@ -733,9 +749,14 @@ void Ixmeren_FreeDeviceSettings(DeviceSettingss *list)
         free(s->SettingName);
         free(s->HelpText);
         free(s->GroupName);
+        free(s->GroupHelpText);
         free(s->CurrentValue);
-        for (int j = 0; j < s->ListSize; j++)
+        for (int j = 0; j < s->ListSize; j++) {
             free(s->ListKeyValues[j].Value);
+            for (int k = 0; k < s->ListKeyValues[j].DependentCount; k++)
+                free(s->ListKeyValues[j].DependencySeting[k].Guid);
+            free(s->ListKeyValues[j].DependencySeting);
+        }
         free(s->ListKeyValues);
         if (s->ValidationRules)
             free(s->ValidationRules->RegexExp);
@@ -759,7 +780,7 @@ int Ixmeren_SetSettings(unsigned short id, DeviceSettingss *list)
                 t = &d->settings.t[j];
         if (!t)
             r = Return_ParameterFail;
-        else if (isshort(t))
+        else if (s->SettingDataType == 0)
             putf(t, "value", "%d", *(int *)s->CurrentValue);
         else
             put(t, "value", s->CurrentValue ? (char *)s->CurrentValue : "");

@@ -12,25 +12,27 @@ namespace GalveVel.Tests
         public void SettingsAreReadWrittenAndReadBack()
         {
             var device = Stub.Attach(20, "name=Settings features=1012");
-            Stub.Run("setting 20 G-RING short 2 Ringer help=Ring_volume group=Audio control=2 choices=1:Low,2:Medium,3:High");
+            Stub.Run("setting 20 G-RING short 300 Ringer help=Ring_volume group=Audio grouphelp=Sound control=2 protected=1 protectionenabled=1 dependent=1 choices=1:Low,300:Medium:+G-NAME:-G-TONE,900:High");
             Stub.Run("setting 20 G-NAME string Desk DeviceName control=5 min=1 max=16 regex=^[A-Za-z]+$ restart=1");
 
             var settings = device.GetSettings();
             Assert.Equal(new[] { "G-RING", "G-NAME" }, settings.Select(s => s.Guid));
             var ring = settings[0];
             Assert.Equal(("Ringer", "Ring_volume", "Audio"), (ring.SettingName, ring.HelpText, ring.GroupName));
-            Assert.Equal((DataType.settingShort, ControlType.cntrlComboBox, "2"), (ring.SettingDataType, ring.ControlType, ring.CurrentValue));
-            Assert.Equal(new[] { "1:Low", "2:Medium", "3:High" }, ring.SettingValues.Select(v => $"{v.Key}:{v.Value}"));
+            Assert.Equal((DataType.settingShort, ControlType.cntrlComboBox, "300"), (ring.SettingDataType, ring.ControlType, ring.CurrentValue));
+            Assert.Equal(new[] { "1:Low", "300:Medium", "900:High" }, ring.SettingValues.Select(v => $"{v.Key}:{v.Value}"));
+            Assert.Equal(new[] { "G-NAME:True", "G-TONE:False" }, ring.SettingValues[1].DependencySettings.Select(d => $"{d.Guid}:{d.EnableFlag}"));
+            Assert.Equal(("Sound", true, true, true), (ring.GroupHelpText, ring.IsSettingProtected, ring.IsSettingProtectionEnabled, ring.IsDepedentSettingSupported));
             Assert.False(ring.IsValidationSupported);
             var name = settings[1];
             Assert.Equal((DataType.settingString, ControlType.cntrlTextBox, "Desk"), (name.SettingDataType, name.ControlType, name.CurrentValue));
             Assert.True(name.IsDeviceRestartRequired);
             Assert.Equal((1, 16, "^[A-Za-z]+$"), (name.ValidationRules.MinLength, name.ValidationRules.MaxLength, name.ValidationRules.RegexExp));
 
-            ring.CurrentValue = "3";
+            ring.CurrentValue = "900";
             name.CurrentValue = "Lobby";
             Assert.Equal(ReturnCodeDef.Return_OK, device.SetSettings(settings));
-            Assert.Equal("3", device.GetSetting("G-RING").Single().CurrentValue);
+            Assert.Equal("900", device.GetSetting("G-RING").Single().CurrentValue);
             Assert.Equal("Lobby", device.GetSetting("G-NAME").Single().CurrentValue);
 
             name.CurrentValue = null;

@@ -1368,9 +1368,7 @@ namespace GalveVel
                         {
                             if ((UInt32)setting[ulIndex].SettingInfo.SettingDataType == 0)
                             {
-                                Byte[] bcurrentvalue = new Byte[1];
-                                Marshal.Copy(setting[ulIndex].SettingInfo.CurrentValue, bcurrentvalue, 0, 1);
-                                setting[ulIndex].CurrentValue = Convert.ToString(bcurrentvalue[0]);
+                                setting[ulIndex].CurrentValue = Convert.ToString(Marshal.ReadInt16(setting[ulIndex].SettingInfo.CurrentValue));
                             }
                             else if (setting[ulIndex].SettingInfo.SettingDataType == DataType.settingString)
                             {
