@@ -427,11 +427,14 @@ int GalveVelStub_Run(const char *line)
     return r;
 }
 
+/* a copy made while locked, kept for the calling thread until its next call */
 const char *GalveVelStub_Get(unsigned short id, const char *name)
 {
+    static __thread char *v;
+    free(v);
     LOCK;
     struct device *d = id ? find(id) : &lib;
-    const char *v = d ? get(&d->state, name) : NULL;
+    v = copy(d ? get(&d->state, name) : NULL);
     UNLOCK;
     return v;
 }
@@ -1236,7 +1239,7 @@ int Ixmeren_GetBatteryStatus(unsigned short id, int *level, bool *charging, bool
     return r;
 }
 
-bool Ixmeren_IsBusylightSupported(unsigned short id) { return Ixmeren_IsFeatureSupported(id, FeaBusyLight); }
+bool Ixmeren_IsBusylightSupported(unsigned short id) { return has(id, 0, "busylight"); }
 int Ixmeren_GetBusylightStatus(unsigned short id, int *status) { return getctl(id, 0, "busylight", status); }
 
 int Ixmeren_SetBusylightStatus(unsigned short id, int status)

@@ -48,9 +48,11 @@ namespace GalveVel.Tests
             Assert.Null(Stub.Get(52, "call.1"));
 
             Assert.Equal(CallReturn.CALL_RETURN_SUCCESS, device.EnterDialCall(2));
+            Assert.Equal("dialing 0 - -", Stub.Get(52, "call.2"));
             Assert.Equal(CallReturn.CALL_RETURN_SUCCESS, device.OutgoingCall(2, new ContactInfo { Name = "Cy", Number = "103" }));
             Assert.Equal("outgoing 0 Cy 103", Stub.Get(52, "call.2"));
             Assert.Equal(CallReturn.CALL_RETURN_SUCCESS, device.RingBackCall(2));
+            Assert.Equal("ringback 0 Cy 103", Stub.Get(52, "call.2"));
             Assert.Equal(CallReturn.CALL_RETURN_SUCCESS, device.AnswerCall(2));
             Assert.Equal("active 0 Cy 103", Stub.Get(52, "call.2"));
 

@@ -55,22 +55,25 @@ namespace GalveVel.Tests
             Assert.Equal("Grüße – fixes for calls", latest.ReleaseNotes);
             Assert.Equal(new[] { "1.10.0", "1.9.5" }, device.GetAllFirmwareInformation().Select(f => f.Version.ToString()));
 
-            Assert.Equal(ReturnCodeDef.Return_Async, device.DownloadLatestFirmware());
-            Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Type == FirmwareEventTypeDef.Firmware_Download && e.Status == FirmwareEventStatusDef.Completed));
-            Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Status == FirmwareEventStatusDef.InProgress && e.Percentage > 0 && e.Percentage < 100));
-            Assert.StartsWith("firmware 1.10.0", File.ReadAllText(device.GetFirmwareFilePath("1.10.0")));
-            Assert.Null(device.GetFirmwareFilePath("1.9.5"));
-
-            Assert.Equal(ReturnCodeDef.Return_Async, device.UpdateFirmware(string.Empty));
-            Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Type == FirmwareEventTypeDef.Firmware_Update && e.Status == FirmwareEventStatusDef.Completed));
-            Assert.Equal("1.10.0", Stub.Get(21, "fw"));
-            Assert.Equal(ReturnCodeDef.Firmware_UpToDate, device.CheckForFirmwareUpdate());
-
             Assert.Equal(ReturnCodeDef.Return_Async, device.DownloadFirmware("1.9.5"));
             Assert.Equal(ReturnCodeDef.Return_OK, device.CancelFirmwareDownload());
             Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Status == FirmwareEventStatusDef.Cancelled));
             Assert.Null(device.GetFirmwareFilePath("1.9.5"));
             Assert.Equal(ReturnCodeDef.No_Information, device.CancelFirmwareDownload());
+
+            Assert.Equal(ReturnCodeDef.Return_Async, device.DownloadLatestFirmware());
+            Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Type == FirmwareEventTypeDef.Firmware_Download && e.Status == FirmwareEventStatusDef.Completed));
+            Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Status == FirmwareEventStatusDef.InProgress && e.Percentage > 0 && e.Percentage < 100));
+            Assert.StartsWith("firmware 1.10.0", File.ReadAllText(device.GetFirmwareFilePath("1.10.0")));
+
+            var older = new Recorder<FirmwareUpdateProgressEventArgs>();
+            Stub.Service.FirmwareUpdateProgressInput += older.Add;
+            Assert.Equal(ReturnCodeDef.Return_Async, device.DownloadFirmware("1.9.5"));
+            Assert.NotNull(older.Wait(e => e.DeviceId == 21 && e.Type == FirmwareEventTypeDef.Firmware_Download && e.Status == FirmwareEventStatusDef.Completed));
+            Assert.Equal(ReturnCodeDef.Return_Async, device.UpdateFirmware(device.GetFirmwareFilePath("1.10.0")));
+            Assert.NotNull(progress.Wait(e => e.DeviceId == 21 && e.Type == FirmwareEventTypeDef.Firmware_Update && e.Status == FirmwareEventStatusDef.Completed));
+            Assert.Equal("1.10.0", Stub.Get(21, "fw"));
+            Assert.Equal(ReturnCodeDef.Firmware_UpToDate, device.CheckForFirmwareUpdate());
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace GalveVel.Tests
             Assert.Equal(UsbBusylight.BUSYLIGHT_TALKING, device.GetBusylightStatus());
             Assert.Equal(UsbBusylight.BUSYLIGHT_TALKING, updates.Wait(e => e.DeviceId == 31).Status);
 
-            var plain = Stub.Attach(32, "name=Plain");
+            var plain = Stub.Attach(32, "name=Plain features=1010");
             Assert.False(plain.IsBusylightSupported());
             Assert.Equal(UsbBusylight.BUSYLIGHT_UNKNOWN, plain.GetBusylightStatus());
         }

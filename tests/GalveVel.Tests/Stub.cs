@@ -30,6 +30,8 @@ namespace GalveVel.Tests
 
         static Stub()
         {
+            // The SDK raises each event through Task.Run: enough pool threads that a "nothing arrives" window never starves one.
+            ThreadPool.SetMinThreads(32, 32);
             Run("attach 1 name=Headset pid=100 vid=6993");
             Run("attach 2 name=Speaker pid=200 vid=6993 bt=1");
             Start();
