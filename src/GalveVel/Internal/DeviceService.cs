@@ -138,7 +138,10 @@ namespace GalveVel
             {
                 Uninitialize();
             }
+            if (configParams.CloudConfigParams != IntPtr.Zero)
+                Marshal.DestroyStructure<ConfigParamsCloud>(configParams.CloudConfigParams);
             Marshal.FreeHGlobal(configParams.CloudConfigParams);
+            Marshal.FreeHGlobal(configParams.Reserved);
             Marshal.FreeHGlobal(nativeConfig);
         }
 
@@ -403,12 +406,12 @@ namespace GalveVel
 
         private void DialNumChangedEvent(ushort deviceID, Int32 iCid, IntPtr dialNum)
         {
-            EventHandler<DialNumChangedEventArgs> handler = DialNumChangedEventInput;
-            if (handler == null)
-                return;
             string strNum = Marshal.PtrToStringAnsi(dialNum);
             //系统释放字符传指针资源
             SdkNative.Ixmeren_FreeString(dialNum);
+            EventHandler<DialNumChangedEventArgs> handler = DialNumChangedEventInput;
+            if (handler == null)
+                return;
             Task.Run(() => handler(this, new DialNumChangedEventArgs
             {
                 DeviceId = deviceID,

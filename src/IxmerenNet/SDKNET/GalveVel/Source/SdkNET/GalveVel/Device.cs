@@ -961,19 +961,19 @@ namespace GalveVel
                                 ReleaseDate = Marshal.PtrToStringAnsi(FirmwareInfo[iIndex].ReleaseDate),
                                 ReleaseNotes = Marshal.PtrToStringUni(FirmwareInfo[iIndex].ReleaseNotes),
                             });
-
-                            if (Environment.Is64BitProcess)
-                            {
-                                enFirmwarelist.FirmwareInfo = (IntPtr)(enFirmwarelist.FirmwareInfo.ToInt64() + FirmwareInfoSize);
-                            }
-                            else
-                            {
-                                enFirmwarelist.FirmwareInfo = (IntPtr)(enFirmwarelist.FirmwareInfo.ToInt32() + FirmwareInfoSize);
-                            }
                         }
                         catch
                         {
                             
+                        }
+
+                        if (Environment.Is64BitProcess)
+                        {
+                            enFirmwarelist.FirmwareInfo = (IntPtr)(enFirmwarelist.FirmwareInfo.ToInt64() + FirmwareInfoSize);
+                        }
+                        else
+                        {
+                            enFirmwarelist.FirmwareInfo = (IntPtr)(enFirmwarelist.FirmwareInfo.ToInt32() + FirmwareInfoSize);
                         }
                     }
                 }
@@ -1472,7 +1472,7 @@ namespace GalveVel
 
                     if (null == ReadSetting.CurrentValue)
                     {
-                        ReadSetting.CurrentValue = string.Empty;
+                        ReadSetting.CurrentValue = DataType.settingShort == ReadSetting.SettingDataType ? "0" : string.Empty;
                     }
 
                     if (DataType.settingShort == ReadSetting.SettingDataType)
