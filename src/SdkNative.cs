@@ -703,7 +703,7 @@ namespace GalveVel
         /// Connect to the connector service.
         /// </summary>
         /// <returns>True/False. </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_ConnectToIxmerenConnecter",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_ConnectToIxmerenConnecter",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         [return: MarshalAs(UnmanagedType.I1)]
         internal static extern Boolean Ixmeren_ConnectToIxmerenConnecter(string guid, string softphoneName);
@@ -712,7 +712,7 @@ namespace GalveVel
         /// <summary>
         /// Disconnect from the connector service.
         /// </summary>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_DisconnectFromIxmerenConnecter",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_DisconnectFromIxmerenConnecter",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern void Ixmeren_DisconnectFromIxmerenConnecter();
 
@@ -720,7 +720,7 @@ namespace GalveVel
         /// <summary>
         /// Set whether the softphone is ready.
         /// </summary>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetSoftphoneReady",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetSoftphoneReady",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern void Ixmeren_SetSoftphoneReady([MarshalAs(UnmanagedType.I1)]Boolean isReady);
 
@@ -729,7 +729,7 @@ namespace GalveVel
         /// Indicate whether the softphone is in focus.
         /// </summary>
         /// <returns>True/False. </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_IsSoftphoneInFocus",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_IsSoftphoneInFocus",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         [return: MarshalAs(UnmanagedType.I1)]
         internal static extern Boolean Ixmeren_IsSoftphoneInFocus();
@@ -738,7 +738,7 @@ namespace GalveVel
         /// <summary>
         /// Register a callback to receive softphone focus changes.
         /// </summary>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_RegisterFocusChangeCallback",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_RegisterFocusChangeCallback",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern void Ixmeren_RegisterFocusChangeCallback([MarshalAs(UnmanagedType.FunctionPtr)] SoftPhoneFocusChangeFunc SoftPhoneFocusChangeCallbackPointer);
 
@@ -754,7 +754,7 @@ namespace GalveVel
         /// <summary>
         /// Obtains the battery status of the ixmeren device.
         /// </summary>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_GetBatteryStatus",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_GetBatteryStatus",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_GetBatteryStatus(UInt16 deviceID, out Int32 levelInPercent, [MarshalAs(UnmanagedType.I1)] out Boolean charging, [MarshalAs(UnmanagedType.I1)] out Boolean batteryLow);
 
@@ -771,7 +771,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="uDeviceId">[in] Ixmeren device ID</param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetContactInfoList",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetContactInfoList",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetContactInfoList(UInt16 uDeviceId, IntPtr pInfoList);
 
@@ -781,7 +781,7 @@ namespace GalveVel
         /// <param name="uDeviceId">[in] Ixmeren device ID</param>
         /// <param name="pInfo">[in] contact information</param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetCurrentTalkContact",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetCurrentTalkContact",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetCurrentTalkContact(UInt16 uDeviceId, IntPtr pInfo);
 
@@ -790,7 +790,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="uDeviceId">[in] Ixmeren device ID</param>
         /// <Returns>True/False.  </Returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_IsUploadRingtoneSupported",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_IsUploadRingtoneSupported",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         [return: MarshalAs(UnmanagedType.I1)]
         internal static extern Boolean Ixmeren_IsUploadRingtoneSupported(UInt16 uDeviceId);
@@ -801,7 +801,7 @@ namespace GalveVel
         /// <param name="uDeviceId">[in] Ixmeren device ID</param>
         /// <param name="filePath">[in] The local file path</param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_UploadRingtone",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_UploadRingtone",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_UploadRingtone(UInt16 uDeviceId, string filePath);
 
@@ -811,7 +811,7 @@ namespace GalveVel
         /// <param name="uDeviceId">[in] Ixmeren device ID</param>
         /// <param name="iType">[in] ring id</param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_PlayRingtone",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_PlayRingtone",
                CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_PlayRingtone(UInt16 uDeviceId, int iType);
 
@@ -848,7 +848,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="deviceID">[in] The ID of a device. </param>
         /// <returns>Current EqualizerMode.</returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_GetEqualizerMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_GetEqualizerMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_GetEqualizerMode(UInt16 uDeviceId, out Int32 iOutMode);
 
         /// <summary>
@@ -857,7 +857,7 @@ namespace GalveVel
         /// <param name="deviceID">[in] The ID of a device. </param>
         /// <param name="eMode">The equalizer mode</param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetEqualizerMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetEqualizerMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetEqualizerMode(UInt16 uDeviceId, EqualizerMode eMode);
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="eMode">The gaming equalizer mode </param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_GetWizardMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_GetWizardMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_GetWizardMode(UInt16 uDeviceId, out Int32 iOutMode);
 
         /// <summary>
@@ -883,7 +883,7 @@ namespace GalveVel
         /// <param name="device">[in] The ID of a device. </param>
         /// <param name="eMode">The gaming equalizer mode </param>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetWizardMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetWizardMode", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetWizardMode(UInt16 uDeviceId, WizardModes eMode);
 
         /// <summary>
@@ -891,7 +891,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="deviceID">[in] The ID of a device. </param>
         /// <returns>True(supported),False(not supported). </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_IsBusylightSupported", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_IsBusylightSupported", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         [return: MarshalAs(UnmanagedType.I1)]
         internal static extern Boolean Ixmeren_IsBusylightSupported(UInt16 uDeviceId);
 
@@ -901,7 +901,7 @@ namespace GalveVel
         /// <param name="eMode">The busylight  mode </param>
         /// </summary>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_GetBusylightStatus", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_GetBusylightStatus", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_GetBusylightStatus(UInt16 uDeviceId, out Int32 iOutStatus);
 
         /// <summary>
@@ -910,14 +910,14 @@ namespace GalveVel
         /// <param name="eMode">The busylight  mode </param>
         /// </summary>
         /// <returns>ReturnCode.Ixmeren_SUCCESS : success.  </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetBusylightStatus", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetBusylightStatus", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetBusylightStatus(UInt16 uDeviceId, UsbBusylight eMode);
 
         /// <summary>
         /// Register busylight event callback
         /// </summary>
         /// <param name="busylightEventCallbackPointer">[in] callback</param>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_RegisterBusylightEvent", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_RegisterBusylightEvent", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern void Ixmeren_RegisterBusylightEvent(
          [MarshalAs(UnmanagedType.FunctionPtr)]BusylightFunc busylightEventCallbackPointer);
 
@@ -1093,7 +1093,7 @@ namespace GalveVel
         /// register camera ready call back
         /// </summary>
         /// <param name="callbackPointer">[in] camera ready call back pointer</param>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_RegisterCameraReadyCallBack",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_RegisterCameraReadyCallBack",
           CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern void Ixmeren_RegisterCameraReadyCallBack(
           [MarshalAs(UnmanagedType.FunctionPtr)]CameraReadyFunc callback);
@@ -1103,7 +1103,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="uDeviceId">[in] Ixmeren device Uid</param>
         /// <returns>OptInfo ptr</returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_GetSmartTrackingOptInfo",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_GetSmartTrackingOptInfo",
          CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern IntPtr Ixmeren_GetSmartTrackingOptInfo(UInt16 uDeviceId);
 
@@ -1138,7 +1138,7 @@ namespace GalveVel
         /// register a callback to receive smart tracking option change event
         /// </summary>
         /// <param name="callback">[out] call_back after smart tracking option has been change</param>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_RegisterCameraSmartTrackingOptCallBack",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_RegisterCameraSmartTrackingOptCallBack",
          CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern void Ixmeren_RegisterCameraSmartTrackingOptCallBack(
             [MarshalAs(UnmanagedType.FunctionPtr)]CameraSmartTrackingOptFunc callback);
@@ -1152,7 +1152,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="deviceID">[in] The ID of a device. </param>
         /// <returns>True(supported),False(not supported). </returns>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_IsCallExtendSupported",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_IsCallExtendSupported",
          CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         [return: MarshalAs(UnmanagedType.I1)]
         internal static extern bool Ixmeren_IsCallExtendSupported(ushort uDeviceId);
@@ -1162,7 +1162,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="deviceID">[in] The ID of a device. </param>
         /// <param name="bEnable">[in] enable CALL_ EXTEND mode  </param>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetCallExtend",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetCallExtend",
          CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetCallExtend(ushort uDeviceId, [MarshalAs(UnmanagedType.I1)]Boolean bEnable);
 
@@ -1171,7 +1171,7 @@ namespace GalveVel
         /// </summary>
         /// <param name="deviceID">[in] The ID of a device. </param>
         /// <param name="pInfoList">[in] camera resolutions  </param>
-        [DllImport("libgalvevel.dll", EntryPoint = "Ixmeren_SetCameraLayout",
+        [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_SetCameraLayout",
             CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
         internal static extern ReturnCodeDef Ixmeren_SetCameraLayout(ushort uDeviceId, IntPtr  pInfoList);
 
