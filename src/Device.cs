@@ -11,9 +11,9 @@ namespace GalveVel
     class Device : IDevice, IBluetooth, IFirmwareUpdate, IRemoteMmi, ISettings, ICallControl, ICamera
     {
         /// <summary>
-        /// String builder for APIs
+        /// String builder for the firmware version
         /// </summary>
-        private StringBuilder InputStringBuilder = new StringBuilder(20);
+        private StringBuilder FirmwareVersionBuilder = new StringBuilder(20);
 
         #region Public Properties
         /// <summary>
@@ -117,21 +117,21 @@ namespace GalveVel
         {
             get
             {
-                if (InputStringBuilder.Length == 0)
+                if (FirmwareVersionBuilder.Length == 0)
                 {
-                    if (SdkNative.Ixmeren_GetFirmwareVersion((ushort)DeviceId, InputStringBuilder, InputStringBuilder.Capacity) == ReturnCodeDef.Return_OK)
+                    if (SdkNative.Ixmeren_GetFirmwareVersion((ushort)DeviceId, FirmwareVersionBuilder, FirmwareVersionBuilder.Capacity) == ReturnCodeDef.Return_OK)
                     {
-                        return InputStringBuilder.ToString();
+                        return FirmwareVersionBuilder.ToString();
                     }
                     else
                     {
-                        InputStringBuilder.Clear();
+                        FirmwareVersionBuilder.Clear();
                         return string.Empty;
                     }
                 }
                 else
                 {
-                    return InputStringBuilder.ToString();
+                    return FirmwareVersionBuilder.ToString();
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace GalveVel
         public ReturnCodeDef SetDateTime(DateTime dateTime)
         {
             ReturnCodeDef iRet = ReturnCodeDef.Return_OK;
-            IntPtr ptrRabbitObjectData = IntPtr.Zero;
+            IntPtr ptrTimedate = IntPtr.Zero;
 			Timedate timedate = new Timedate
 			{
 				mon = dateTime.Month - 1,
@@ -263,10 +263,10 @@ namespace GalveVel
 
 
             };
-            ptrRabbitObjectData = Marshal.AllocHGlobal(Marshal.SizeOf(timedate));
-            Marshal.StructureToPtr(timedate, ptrRabbitObjectData, false);
-            iRet = SdkNative.Ixmeren_SetDateTime((ushort)DeviceId, ptrRabbitObjectData);
-            Marshal.FreeHGlobal(ptrRabbitObjectData);
+            ptrTimedate = Marshal.AllocHGlobal(Marshal.SizeOf(timedate));
+            Marshal.StructureToPtr(timedate, ptrTimedate, false);
+            iRet = SdkNative.Ixmeren_SetDateTime((ushort)DeviceId, ptrTimedate);
+            Marshal.FreeHGlobal(ptrTimedate);
             return (iRet);
 
         }

@@ -248,15 +248,15 @@ namespace GalveVel
 
             var availableDevices = new List<IBluetoothDevice>();
 
-            IxmerenPairingList ixmerenPairedingList = Marshal.PtrToStructure<IxmerenPairingList>(pairingList);
-            DeviceSearchStatus searchStatus = ixmerenPairedingList.SearchStatus;
+            IxmerenPairingList ixmerenPairingList = Marshal.PtrToStructure<IxmerenPairingList>(pairingList);
+            DeviceSearchStatus searchStatus = ixmerenPairingList.SearchStatus;
 
-            var ixmerenPairedDevice = new IxmerenPairedDevice[ixmerenPairedingList.PairedDeviceCount];
+            var ixmerenPairedDevice = new IxmerenPairedDevice[ixmerenPairingList.PairedDeviceCount];
             int ixmerenDeviceLength = Marshal.SizeOf<IxmerenPairedDevice>();
 
-            for (int i = 0; i < ixmerenPairedingList.PairedDeviceCount; i++)
+            for (int i = 0; i < ixmerenPairingList.PairedDeviceCount; i++)
             {
-                ixmerenPairedDevice[i] = Marshal.PtrToStructure<IxmerenPairedDevice>(ixmerenPairedingList.PairedDeviceInfo);
+                ixmerenPairedDevice[i] = Marshal.PtrToStructure<IxmerenPairedDevice>(ixmerenPairingList.PairedDeviceInfo);
                 try
                 {
                     availableDevices.Add(new BluetoothDevice
@@ -272,13 +272,13 @@ namespace GalveVel
 
                 if (Environment.Is64BitProcess)
                 {
-                    ixmerenPairedingList.PairedDeviceInfo =
-                        (IntPtr) (ixmerenPairedingList.PairedDeviceInfo.ToInt64() + ixmerenDeviceLength);
+                    ixmerenPairingList.PairedDeviceInfo =
+                        (IntPtr) (ixmerenPairingList.PairedDeviceInfo.ToInt64() + ixmerenDeviceLength);
                 }
                 else
                 {
-                    ixmerenPairedingList.PairedDeviceInfo =
-                        (IntPtr) (ixmerenPairedingList.PairedDeviceInfo.ToInt32() + ixmerenDeviceLength);
+                    ixmerenPairingList.PairedDeviceInfo =
+                        (IntPtr) (ixmerenPairingList.PairedDeviceInfo.ToInt32() + ixmerenDeviceLength);
                 }
             }
             SdkNative.Ixmeren_FreePairingList(pairingList);
@@ -474,7 +474,7 @@ namespace GalveVel
                     for (int i = 0; i < maxDevs; i++)
                     {
                         Ixmeren_DeviceInfo ixmerenDevice = Marshal.PtrToStructure<Ixmeren_DeviceInfo>(markerPtr);
-                        var ydevice = new Device
+                        var device = new Device
                         {
                             DeviceId = ixmerenDevice.DeviceId,
                             ProductId = ixmerenDevice.ProductId,
@@ -491,7 +491,7 @@ namespace GalveVel
                             DeviceConnectionType = ixmerenDevice.DeviceConnectionType
                         };
 
-                        devices.Add(ydevice);
+                        devices.Add(device);
 
                         //We are done with malloc from Ixmeren_GetAttachedIxmerenDevices
                         //We can dispose the memory here

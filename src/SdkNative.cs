@@ -17,7 +17,7 @@ namespace GalveVel
         /// <returns> ReturnCode.Ixmeren_SUCCESS : success. </returns> 
         [DllImport("libGalveVel.dll", EntryPoint = "Ixmeren_GetVersion",
            CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-        internal static extern ReturnCodeDef Ixmeren_GetVersion(StringBuilder firmwareVersion, int count);
+        internal static extern ReturnCodeDef Ixmeren_GetVersion(StringBuilder version, int count);
 
         /// <summary>
         /// SetAppID.
