@@ -174,7 +174,7 @@ namespace GalveVel
                 try
                 {
                     int[] intArray = new int[iFeatureListLen];
-                    System.Runtime.InteropServices.Marshal.Copy(pFeatureList, intArray, 0, iFeatureListLen);
+                    Marshal.Copy(pFeatureList, intArray, 0, iFeatureListLen);
 
                     for (int i = 0; i < intArray.Length; i++)
                     {
@@ -283,12 +283,10 @@ namespace GalveVel
             if (pImagePath != IntPtr.Zero)
             {
                 List<byte> cChar = new List<byte>();
-                int iByteVal = 0;
                 int i = 0;
                 while (Marshal.ReadByte(pImagePath, i) != 0)
                 {
-                    iByteVal = Marshal.ReadByte(pImagePath, i);
-                    cChar.Add((byte)iByteVal);
+                    cChar.Add(Marshal.ReadByte(pImagePath, i));
                     i++;
                 }
                 strPath = Encoding.UTF8.GetString(cChar.ToArray(), 0, cChar.Count);
@@ -459,7 +457,7 @@ namespace GalveVel
             int iMode;
             if (ReturnCodeDef.Return_OK == SdkNative.Ixmeren_GetEqualizerMode((ushort)DeviceId, out iMode))
             {
-                return (EqualizerMode)Enum.ToObject(typeof(EqualizerMode), iMode);
+                return (EqualizerMode)iMode;
             }
             else
             {
@@ -505,7 +503,7 @@ namespace GalveVel
             int iMode;
             if (ReturnCodeDef.Return_OK == SdkNative.Ixmeren_GetWizardMode((ushort)DeviceId, out iMode))
             {
-                return (WizardModes)Enum.ToObject(typeof(WizardModes), iMode);
+                return (WizardModes)iMode;
             }
             else
             {
@@ -541,7 +539,7 @@ namespace GalveVel
             int iStatus;
             if (ReturnCodeDef.Return_OK == SdkNative.Ixmeren_GetBusylightStatus((ushort)DeviceId, out iStatus))
             {
-                return (UsbBusylight)Enum.ToObject(typeof(UsbBusylight), iStatus);
+                return (UsbBusylight)iStatus;
             }
             else
             {
@@ -625,10 +623,10 @@ namespace GalveVel
                     IxmerenPairingList enList;
                     enList = Marshal.PtrToStructure<IxmerenPairingList>(PairingList);
 
-                    IxmerenPairedDevice[] enDevice = new IxmerenPairedDevice[(int)enList.PairedDeviceCount];
+                    IxmerenPairedDevice[] enDevice = new IxmerenPairedDevice[enList.PairedDeviceCount];
                     int iStructSize = Marshal.SizeOf(typeof(IxmerenPairedDevice));
 
-                    for (int i = 0; i < Convert.ToInt32(enList.PairedDeviceCount); ++i)
+                    for (int i = 0; i < enList.PairedDeviceCount; ++i)
                     {
                         enDevice[i] = Marshal.PtrToStructure<IxmerenPairedDevice>(enList.PairedDeviceInfo);
 
@@ -822,10 +820,10 @@ namespace GalveVel
                     IxmerenPairingList enList;
                     enList = Marshal.PtrToStructure<IxmerenPairingList>(PairingList);
 
-                    IxmerenPairedDevice[] enDevice = new IxmerenPairedDevice[(int)enList.PairedDeviceCount];
+                    IxmerenPairedDevice[] enDevice = new IxmerenPairedDevice[enList.PairedDeviceCount];
                     int iStructSize = Marshal.SizeOf(typeof(IxmerenPairedDevice));
 
-                    for (int i = 0; i < Convert.ToInt32(enList.PairedDeviceCount); ++i)
+                    for (int i = 0; i < enList.PairedDeviceCount; ++i)
                     {
                         enDevice[i] = Marshal.PtrToStructure<IxmerenPairedDevice>(enList.PairedDeviceInfo);
 
@@ -945,7 +943,7 @@ namespace GalveVel
                 if (enFirmwarelist.FirmwareInfo != IntPtr.Zero)
                 {
                     int FirmwareInfoSize = Marshal.SizeOf(typeof(FirmwareInformation));
-                    FirmwareInformation[] FirmwareInfo = new FirmwareInformation[(int)enFirmwarelist.Count];
+                    FirmwareInformation[] FirmwareInfo = new FirmwareInformation[enFirmwarelist.Count];
 
                     for (int iIndex = 0; iIndex < enFirmwarelist.Count; ++iIndex)
                     {
@@ -1050,14 +1048,12 @@ namespace GalveVel
              if (pPath != IntPtr.Zero)
              {
                  List<byte> cChar = new List<byte>();
-                 int iByteVal = 0;
                  int i = 0;
 
                  while (Marshal.ReadByte(pPath, i) != 0)
                  {
 
-                    iByteVal = Marshal.ReadByte(pPath, i);
-                    cChar.Add((byte)iByteVal);
+                    cChar.Add(Marshal.ReadByte(pPath, i));
                     i = i + 1;
                  }
                  strPath = Encoding.UTF8.GetString(cChar.ToArray(), 0, cChar.Count);
@@ -1366,7 +1362,7 @@ namespace GalveVel
 
                         if (setting[ulIndex].SettingInfo.CurrentValue != IntPtr.Zero)
                         {
-                            if ((UInt32)setting[ulIndex].SettingInfo.SettingDataType == 0)
+                            if (setting[ulIndex].SettingInfo.SettingDataType == DataType.settingShort)
                             {
                                 setting[ulIndex].CurrentValue = Convert.ToString(Marshal.ReadInt16(setting[ulIndex].SettingInfo.CurrentValue));
                             }
@@ -1477,7 +1473,7 @@ namespace GalveVel
 
                     if (DataType.settingShort == ReadSetting.SettingDataType)
                     {
-                        setting[index].CurrentValue = Marshal.AllocHGlobal(Marshal.SizeOf<Int32>(ReadSetting.CurrentValue.Length));
+                        setting[index].CurrentValue = Marshal.AllocHGlobal(Marshal.SizeOf<Int32>());
                         
                         Marshal.WriteInt32(setting[index].CurrentValue, Convert.ToInt16(ReadSetting.CurrentValue + "\0"));
                         
@@ -1852,7 +1848,7 @@ namespace GalveVel
                     try
                     {
                         int[] intArray = new int[enSmartTrackingOptInfo.Count];
-                        System.Runtime.InteropServices.Marshal.Copy(enSmartTrackingOptInfo.optSmartTracking, intArray, 0, (int)enSmartTrackingOptInfo.Count);
+                        Marshal.Copy(enSmartTrackingOptInfo.optSmartTracking, intArray, 0, enSmartTrackingOptInfo.Count);
 
                         for (int i = 0; i < intArray.Length; i++)
                         {

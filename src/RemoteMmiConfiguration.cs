@@ -15,6 +15,6 @@ namespace GalveVel
 
         public Dictionary<int, string> RemoteMmiInputs { get; set; }
 
-        public System.Collections.Generic.List<string> RemoteMmiOutputs { get; internal set; }
+        public List<string> RemoteMmiOutputs { get; internal set; }
     }
 }
